@@ -1,0 +1,9 @@
+using UnityEngine;
+using FoodCourtDefence.Controller;
+
+/// <summary>
+/// This has no overrides, so attaching it to a state adds no callbacks.
+/// </summary>
+public class SMBInitial : StateMachineBehaviour
+{
+}
