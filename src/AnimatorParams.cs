@@ -4,7 +4,7 @@ public static class AnimatorParams
 {
 
     public enum AnimaParam { 
-        Random ,SelectWeapon
+        Random ,SelectWeapon, hit
     }
 
     public static void SetTriggetStateTransition(Animator anim,AnimatorParams.AnimaParam animParam , int value)

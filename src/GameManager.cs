@@ -1,3 +1,4 @@
+using Dralaza;
 using UnityEngine;
 
 public class GameManager : MonoBehaviour

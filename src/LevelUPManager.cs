@@ -203,7 +203,7 @@ public class LevelUpManager : MonoBehaviour
 	public void ActiveSkill(SkillLevelUp skillSelected, bool isAdsSkill = false)
 	{
 		// Analytics are logged on every tap, even taps ignored by the guard below.
-		AnalysisCollectionExtension.RegistData(skillSelected.nameSkill);
+		AnalysisCollectionExtension.RegistData(skillSelected.nameSkill, 1);
 		// Ignores further taps until DiactiveByTime clears the flag 0.5s after closing.
 		if (isSelected)
 		{

@@ -362,17 +362,17 @@ public class RewardPlayerController : MonoBehaviour
         }
         else
         {
-            if (dataDead.data.itemList.Length == 0)
+            if (dataDead.data.itemList.Count == 0)
                 return;
 
-            if (dataDead.data.itemList.Length == 1)
+            if (dataDead.data.itemList.Count == 1)
             {
                 _type = dataDead.data.itemList[0].item;
             }
             else
             {
                 itemDropRandomList.Clear();
-                for (int i = 0; i < dataDead.data.itemList.Length; i++)
+                for (int i = 0; i < dataDead.data.itemList.Count; i++)
                 {
                     // Each item is added priority times, so weights are proportional, e.g.
                     // priorities 3 and 1 give a 75/25 split; an item with priority 0 never drops,

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using SimpleJSON;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

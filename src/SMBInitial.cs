@@ -1,5 +1,4 @@
 using UnityEngine;
-using FoodCourtDefence.Controller;
 
 /// <summary>
 /// This has no overrides, so attaching it to a state adds no callbacks.

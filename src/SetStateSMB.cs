@@ -1,5 +1,4 @@
 using UnityEngine;
-using FoodCourtDefence.Controller;
 
 public class SetStateSMB : StateMachineBehaviour
 {

@@ -117,7 +117,7 @@ public class UIGameOverController : MonoBehaviour
     {
         GameManager.Instance.ResumeGame();
         animUIGameover.SetBool("PlayerDead", false);
-        EventGameHandle.Instance.PostEvent(EventID.GEM_ADD, -costGem);
+        this.PostEvent(EventID.GEM_ADD, -costGem);
         rewardController.RevivePlayer();
     }
 

@@ -265,7 +265,7 @@ public class UIGameplayController : MonoBehaviour
     public void ReturnHome()
     {
         GameManager.Instance.ResetSpeedGame();
-        LoadingExtension.LoadSycLevel("Scn_Shop");
+        LoadingExtension.LoadSycLevel("Scn_Shop", 1);
     }
     #endregion
 }

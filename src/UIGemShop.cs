@@ -1,9 +1,6 @@
 using Dralaza.NativePlugin;
 using System;
-using Calvolin;
-using UI.SingleComponent;
 using UnityEngine;
-using Codes.ResourceExtensions;
 
 /// <summary>
 /// Gem counter for the shop that listens for gem changes and missing-gem events while enabled, and

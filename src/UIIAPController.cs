@@ -1,7 +1,5 @@
-using Calvolin;
 using UnityEngine;
 using Dralaza.NativePlugin;
-using Codes.ResourceExtensions;
 
 /// <summary>
 /// Fills the gem-pack buttons by index, from the local config or from the service when a
@@ -9,7 +7,7 @@ using Codes.ResourceExtensions;
 /// </summary>
 public class UIIAPController : MonoBehaviour
 {
-    public CoinIAPs dataConfigGem;
+    public IAPShopData dataConfigGem;
     public IAPCoinElement[] buttonBuyGem;
 
     private void Awake()

@@ -156,7 +156,7 @@ public class UIInformationCharacter : MonoBehaviour
                 int apUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.strength.attackPower, numberUpgrade);
                 // The bar maximum is truncated to int, so a fractional maximum such as a regen
                 // rate below 1 becomes 0.
-                targetDisplayUI.InitialDisplayValue(currentAbilities.strength.attackPower, apUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI]);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.strength.attackPower, apUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.Speed:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStregth + 1;
@@ -170,7 +170,7 @@ public class UIInformationCharacter : MonoBehaviour
                 numberUpgrade = currentCharacterSelected.NumberUpgradeVitality + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 int hpUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.vitality.healthPoints, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthPoints, hpUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI]);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthPoints, hpUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.RegainHp:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeVitality + 1;
@@ -182,7 +182,7 @@ public class UIInformationCharacter : MonoBehaviour
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStamina + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 int stUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.stamina.staminaPoints, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaPoints, stUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI]);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaPoints, stUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.RegainStamina:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStamina + 1;

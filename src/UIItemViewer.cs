@@ -1,8 +1,6 @@
 using Dralaza.UI;
-using UI.SingleComponent;
 using UnityEngine;
 using UnityEngine.UI;
-using Codes.ResourceExtensions;
 
 /// <summary>
 /// Item tab that shows item prices and how many of the selected item the player owns, and buys one

@@ -1,11 +1,7 @@
 using Dralaza.UI;
-using UI.SingleComponent;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Calvolin;
-using Codes.ResourceExtensions;
 using UnityEngine.UI;
-using UI;
 using System;
 
 /// <summary>

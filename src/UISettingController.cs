@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class UISettingController : MonoBehaviour
 {
-    public ButtonCheckbox tutorialButton;
-    public ButtonCheckbox soundBackgroundButton;
-    public ButtonCheckbox soundfxButton;
+    public SmartButton tutorialButton;
+    public SmartButton soundBackgroundButton;
+    public SmartButton soundfxButton;
     public GameObject uiGuide;
     public GameObject uiAbout;
 
@@ -67,7 +67,7 @@ public class UISettingController : MonoBehaviour
     /// <summary>
     /// Maps a flag onto the checkbox's active or inactive look.
     /// </summary>
-    void SetButtonActive(ButtonCheckbox button, bool isActive)
+    void SetButtonActive(SmartButton button, bool isActive)
     {
         if (isActive)
         {

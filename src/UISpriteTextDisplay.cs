@@ -23,7 +23,7 @@ public class UISpriteTextDisplay : MonoBehaviour {
 
 	private List<Image> elementDigit;
 
-	private StringFast cachedString = new StringFast(32);
+	private System.Text.StringBuilder cachedString = new System.Text.StringBuilder(32);
 
 	private int limitedNumber;
 

@@ -1,6 +1,5 @@
 using Dralaza.UI;
 using UnityEngine;
-using Codes.ResourceExtensions;
 
 /// <summary>
 /// One upgrade row for strength, vitality or stamina, showing level, price and a progress slider.
