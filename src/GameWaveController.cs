@@ -231,6 +231,15 @@ public class GameWaveController : MonoBehaviour
 
     private void SpawnZombieRandomPosition(GameObject zombiePref)
     {
+        // An Underground zombie comes up from its hold inside the ground box and is not one the turn waits for (its
+        // death is not counted, RewardPlayerController); the sun ends it when the turn is over.
+        if (zombiePref.CompareTag("Underground"))
+        {
+            SpawnZombieFromHold(zombiePref, new Vector3(Random.Range(PosGroundBL.x, PosGroundBR.x), Random.Range(PosGroundBL.y, PosGroundAL.y)));
+            CheckZombieRemain();
+            return;
+        }
+
         TypeSpawn typeSpawn;
 
         // probabilitySpawnOnAir is a percentage from 0 to 100.

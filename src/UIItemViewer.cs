@@ -40,9 +40,10 @@ public class UIItemViewer : MonoBehaviour
         // Paying exactly the full balance is allowed and leaves 0 gems.
         if (curerntOwnerGem >= currentCost)
         {
-            GameManager.Instance.CurrentGem -= currentCost;
             int itemValueInGame = GameManager.Instance.GetGameData.GetItemValue(currentItemSelected);
             GameManager.Instance.GetGameData.SetItemValue(currentItemSelected, itemValueInGame + 1);
+            // The gem change saves GameData, so the new count is set before it.
+            GameManager.Instance.CurrentGem -= currentCost;
             displayOwnerNumber.text = (itemValueInGame + 1).ToString();
             AudioManager.Instance.ShopSound.PlaySoundBuySucceed();
         }

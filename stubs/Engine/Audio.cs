@@ -1,11 +1,10 @@
-// Stand-in for the Unity engine: AudioSource (no sound: each audible play prints one line).
+// Stand-in for the Unity engine: AudioSource (no sound).
 using System;
 
 namespace UnityEngine
 {
     /// <summary>
-    /// Plays clips silently: an audible (not muted) Play or PlayOneShot prints what would sound.
-    /// isPlaying is true from Play until Stop, or for the clip's length (real time) unless it loops.
+    /// Plays clips silently. isPlaying is true from Play until Stop, or for the clip's length (real time) unless it loops.
     /// </summary>
     public class AudioSource : Behaviour
     {
@@ -23,7 +22,6 @@ namespace UnityEngine
         {
             if (!Playable()) return;
             left = clip == null ? 0f : loop ? float.PositiveInfinity : clip.length;
-            if (clip != null) Tell(clip, volume, loop ? " (loop)" : "");
         }
 
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
@@ -32,7 +30,6 @@ namespace UnityEngine
         {
             if (clip == null || !Playable()) return;
             left = Math.Max(left, clip.length);
-            Tell(clip, volume * volumeScale, " (one shot)");
         }
 
         public void Stop() => left = 0f;
@@ -42,11 +39,6 @@ namespace UnityEngine
             if (isActiveAndEnabled) return true;
             Debug.LogWarning("Can not play a disabled audio source");
             return false;
-        }
-
-        void Tell(AudioClip c, float v, string how)
-        {
-            if (!mute && v > 0f) Console.WriteLine("Sound: " + c.name + how + " on " + name);
         }
 
         void OnEnable()

@@ -81,8 +81,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// What the screen shows, one item a line: the scene, each visible Text and Button, each bar below full
-        /// (Image fill or Slider) and the GUI labels of the last frame.
+        /// What the screen shows, one item a line: the scene, each visible Text (also a number drawn as digit sprites)
+        /// and Button (also another click handler), each bar below full (Image fill or Slider) and the GUI labels of the last frame.
         /// </summary>
         public static string ScreenText()
         {
@@ -96,15 +96,26 @@ namespace UnityEngine
         {
             if (!go.activeInHierarchy) return;
             if (go.GetComponents<CanvasGroup>().Any(g => g.enabled && g.alpha <= 0f)) return;
+            string glyphs = Glyphs(go);
+            if (glyphs != null) lines.Add("Text " + go.name + ": " + glyphs);
             foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Behaviour b && !b.enabled) continue;
                 if (c is Text t && t.text.Trim().Length > 0) lines.Add("Text " + go.name + ": " + OneLine(t.text));
                 else if (c is Button button) lines.Add("Button " + go.name + (button.IsInteractable() ? "" : " (disabled)") + SpriteOf(button));
+                else if (c is IPointerClickHandler && !(c is EventTrigger) && go.GetComponent<Button>() == null) lines.Add("Button " + go.name);
                 else if (c is Image i && i.fillAmount < 1f) lines.Add("Bar " + go.name + ": " + Num(i.fillAmount));
                 else if (c is Slider s && s.normalizedValue < 1f) lines.Add("Bar " + go.name + ": " + Num(s.value) + (s.maxValue == 1f ? "" : " / " + Num(s.maxValue)));
             }
             foreach (Transform child in go.transform.children.ToArray()) Describe(child.gameObject, lines);
+        }
+
+        /// <summary>A number drawn as sprites: the object's active children are all Images showing one-character sprites; null otherwise.</summary>
+        static string Glyphs(GameObject go)
+        {
+            Image[] row = go.transform.children.Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<Image>()).ToArray();
+            if (row.Length == 0 || row.Any(i => i == null || !i.enabled || i.sprite == null || i.sprite.name.Length != 1)) return null;
+            return string.Concat(row.Select(i => i.sprite.name));
         }
 
         static string OneLine(string s) => s.Trim().Replace("\r", "").Replace("\n", " | ");

@@ -275,7 +275,11 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            foreach (GameObject go in objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in objects.ToList())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             pending.Clear();
             destroyQueue.Clear();
