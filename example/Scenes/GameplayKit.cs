@@ -90,9 +90,7 @@ namespace Example
         public static SmartScore Score(Transform parent, string name)
         {
             UISpriteTextDisplay display = Digits(parent, name, 6);
-            SmartScore score = display.gameObject.AddComponent<SmartScore>();
-            display.GetComponent<UISpriteTextDisplayLerp>().speed = 2f;
-            return score;
+            return display.gameObject.AddComponent<SmartScore>();
         }
 
         /// <summary>A label whose text follows read() every frame.</summary>

@@ -193,16 +193,19 @@ namespace Example
             Add("Characters/Char_" + name, go);
         }
 
-        /// <summary>Triggers Hurt, Attack, Dead, Awaken01, Awaken02; bool Move; int Combo (read by the attack clips only).</summary>
+        /// <summary>
+        /// Triggers Hurt, Attack, Dead, Awaken01, Awaken02; bool Move; int Combo (read by the attack clips only). The walk
+        /// and awaken clips' events call CharacterController's FootStepSound and ActiveSkillAnimation01/02Sound.
+        /// </summary>
         static void CharacterAnimator(Animator anim)
         {
             anim.AddState("Idle", 1f);
-            anim.AddState("Move", 1f);
+            anim.AddState("Move", 1f, null, StateClip.Make(message: "FootStepSound"));
             anim.AddState("Attack", 0.3f, "Idle", ScriptableObject.CreateInstance<SMBChracterAttack>());
             anim.AddState("Hurt", 0.3f, "Idle");
             anim.AddState("Dead", 1f);
-            anim.AddState("Awaken01", 1.1f, "Idle");
-            anim.AddState("Awaken02", 0.75f, "Idle");
+            anim.AddState("Awaken01", 1.1f, "Idle", StateClip.Make(message: "ActiveSkillAnimation01Sound"));
+            anim.AddState("Awaken02", 0.75f, "Idle", StateClip.Make(message: "ActiveSkillAnimation02Sound"));
             anim.AddTransition("Dead", "Dead");
             anim.AddTransition("Awaken01", "Awaken01");
             anim.AddTransition("Awaken02", "Awaken02");

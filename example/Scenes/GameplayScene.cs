@@ -403,7 +403,7 @@ namespace Example
 
         /// <summary>
         /// UIGameOverController with its animator (unscaled: the game is paused there). PlayerDead opens the revive offer
-        /// (Revive by gems, ReviveVideo, Skip); left alone for 5 s its clip's event calls ShowStatic. Static shows the
+        /// (Revive by gems, ReviveVideo, Skip); left alone for 10 s its clip's event calls ShowStatic. Static shows the
         /// records, HighScore the banner, ButtonAppear the Rank and GameOverHome buttons.
         /// </summary>
         static void GameOver(Transform root, UIGameplayController ui)
@@ -449,7 +449,7 @@ namespace Example
 
             string[] sections = { "ReviveSection", "StaticSection" };
             anim.AddState("Hidden", 1f, null, StateClip.Make(hide: sections));
-            anim.AddState("Revive", 5f, "TimeOut", StateClip.Make(show: new[] { "ReviveSection" }, setBool: "PlayerDead"));
+            anim.AddState("Revive", 10f, "TimeOut", StateClip.Make(show: new[] { "ReviveSection" }, setBool: "PlayerDead"));
             anim.AddState("TimeOut", 0f, null, StateClip.Make(message: "ShowStatic"));
             anim.AddState("Static", 1f, null, StateClip.Make(show: new[] { "StaticSection" },
                 hide: new[] { "ReviveSection", "StaticSection/NewHighScore", "StaticSection/StaticButtons" }));

@@ -124,10 +124,10 @@ namespace UnityEngine
 
         // ---- targets ----
 
-        /// <summary>The most recently created active object named NAME that can take a pointer; null (with a line) if none.</summary>
+        /// <summary>The most recently created active object named NAME (or a copy, NAME(Clone)) that can take a pointer; null (with a line) if none.</summary>
         static GameObject Target(string verb, string name)
         {
-            List<GameObject> named = World.SceneObjects().Where(g => g.name == name && g.activeInHierarchy).Reverse().ToList();
+            List<GameObject> named = World.SceneObjects().Where(g => (g.name == name || g.name == name + "(Clone)") && g.activeInHierarchy).Reverse().ToList();
             if (named.Count == 0)
             {
                 Console.WriteLine(verb + " " + name + ": no active object has that name");
