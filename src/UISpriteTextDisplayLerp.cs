@@ -49,8 +49,8 @@ public class UISpriteTextDisplayLerp : MonoBehaviour {
 			currentValue = Mathf
 				.MoveTowards(currentValue,targetValue,
 			Time.deltaTime * speed* _distance);
-			int _convert = (int)currentValue;
-			// Redraws only when the integer part changes.
+			int _convert = Mathf.RoundToInt(currentValue);
+			// Redraws only when the rounded value changes; rounding shows the target when the loop stops just short of it.
 			if (_convert != _displayIntValue)
 			{
 				_displayIntValue = _convert;

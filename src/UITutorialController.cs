@@ -256,7 +256,7 @@ public class UITutorialController : MonoBehaviour
             currentChangeOrder.SetSiblingIndex(1);
         }
 
-        // arrayTexts needs an entry for every step reached, which is 12 for steps 0 to 11.
+        // arrayTexts needs an entry for every step reached, which is 13 for steps 0 to 12.
         textTutorial.text = arrayTexts[currentIndexShow];
 
         currentIndexShow++;

@@ -15,13 +15,15 @@ namespace Tests
     public abstract class GameTest : IDisposable
     {
         readonly string dataDir = Path.Combine(Path.GetTempPath(), "zombie-test-" + Guid.NewGuid().ToString("N"));
-        readonly TextWriter console = Console.Out;
+        readonly TextWriter console = Console.Out, errors = Console.Error;
         protected readonly StringWriter Output = new StringWriter();
+        readonly StringWriter Errors = new StringWriter();
 
         protected GameTest()
         {
             Environment.SetEnvironmentVariable(Application.DataDirVariable, dataDir);
             Console.SetOut(Output);
+            Console.SetError(Errors);
             GameStart.Boot();
         }
 
@@ -40,9 +42,11 @@ namespace Tests
         public void Dispose()
         {
             Console.SetOut(console);
+            Console.SetError(errors);
             EngineHost.Reset();
             Environment.SetEnvironmentVariable(Application.DataDirVariable, null);
             if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
+            Assert.DoesNotContain("Exception:", Errors.ToString());
         }
     }
 }

@@ -30,6 +30,7 @@ namespace Example
             "At this level the cards are support skills.",
             "Tap your support skill to use it.",
             "Spend the coins of this run on attack, health and stamina.",
+            "Each upgrade costs more than the last. Good luck!",
         };
 
         public static void Build()
