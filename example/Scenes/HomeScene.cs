@@ -9,7 +9,7 @@ namespace Example
         public static void Build()
         {
             Persistent.Build();
-            Persistent.Sound(out Transform effects, out AudioSource music);
+            Persistent.Sound(out _, out _);
             Kit.Add<Camera>("Main Camera").tag = "MainCamera";
 
             Canvas canvas = Kit.Canvas("HomeCanvas");
