@@ -5,23 +5,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime = 2 }
 
-    /// <summary>The state an Animator is in: its name, length and how far it has played.</summary>
+    /// <summary>The state an Animator is in: its name.</summary>
     public struct AnimatorStateInfo
     {
         internal string name;
-        internal float time;
-        internal float stateLength;
-        internal bool looping;
 
         public bool IsName(string name) => name == this.name || name == "Base Layer." + this.name;
-        public int shortNameHash => Animator.StringToHash(name ?? "");
         public int fullPathHash => Animator.StringToHash("Base Layer." + name);
-        public int nameHash => fullPathHash;
-        public float length => stateLength;
-        public float normalizedTime => stateLength > 0f ? time / stateLength : 1f;
-        public bool loop => looping;
     }
 
     /// <summary>A script attached to an Animator state; the Animator calls it as it enters, plays and leaves the state.</summary>
@@ -112,9 +104,6 @@ namespace UnityEngine
             transitions.Add(new Transition { from = fromState, to = toState, parameter = parameter, value = value });
         }
 
-        /// <summary>Makes that state the entry state instead of the first one added.</summary>
-        public void SetDefaultState(string name) => defaultState = name;
-
         // ---- parameters ----
 
         public void SetTrigger(string name)
@@ -124,7 +113,6 @@ namespace UnityEngine
 
         public void SetTrigger(int id) => SetTrigger(Name(id));
         public void ResetTrigger(string name) => triggers.Remove(name);
-        public void ResetTrigger(int id) => ResetTrigger(Name(id));
 
         public void SetBool(string name, bool value)
         {
@@ -134,15 +122,6 @@ namespace UnityEngine
 
         public void SetBool(int id, bool value) => SetBool(Name(id), value);
         public void SetInteger(string name, int value) => values[name] = value;
-        public void SetInteger(int id, int value) => SetInteger(Name(id), value);
-        public void SetFloat(string name, float value) => values[name] = value;
-        public void SetFloat(int id, float value) => SetFloat(Name(id), value);
-        public bool GetBool(string name) => triggers.Contains(name) || Value(name) != 0f;
-        public bool GetBool(int id) => GetBool(Name(id));
-        public int GetInteger(string name) => (int)Value(name);
-        public int GetInteger(int id) => GetInteger(Name(id));
-        public float GetFloat(string name) => Value(name);
-        public float GetFloat(int id) => GetFloat(Name(id));
 
         float Value(string name) => values.TryGetValue(name, out float v) ? v : 0f;
 
@@ -164,7 +143,7 @@ namespace UnityEngine
         {
             if (i < 0) return default;
             State s = states[i];
-            return new AnimatorStateInfo { name = s.name, time = i == current ? elapsed : 0f, stateLength = s.length, looping = s.next == null };
+            return new AnimatorStateInfo { name = s.name };
         }
 
         /// <summary>This Animator's own copies of a state's behaviours (made the first time it runs), as Unity gives each instance its own.</summary>

@@ -14,26 +14,18 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect { get; internal set; } = new Rect(0, 0, 100, 100);
-        public Texture2D texture { get; internal set; }
         public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0f));
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = texture?.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { rect = rect, name = texture?.name };
     }
 
     /// <summary>A blank sound placeholder.</summary>
-    public class AudioClip : Object
-    {
-        public float length => 1f;
-    }
+    public class AudioClip : Object { }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     /// <summary>A blank material placeholder with a colour.</summary>
@@ -42,8 +34,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public Material() { }
         public Material(Material source) { color = source.color; name = source.name; }
-        public void SetColor(string property, Color value) => color = value;
-        public void SetFloat(string property, float value) { }
     }
 
     /// <summary>Loads prefabs the start registered and ScriptableObjects from JSON files under Resources/.</summary>
@@ -99,27 +89,24 @@ namespace UnityEngine
     /// <summary>JSON of the public and [SerializeField] fields, enums as numbers, as Unity writes it.</summary>
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             var stream = new MemoryStream();
-            using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint }))
+            using (var w = new Utf8JsonWriter(stream))
             {
                 WriteObject(w, obj);
             }
             return System.Text.Encoding.UTF8.GetString(stream.ToArray());
         }
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
+            Type type = typeof(T);
             object obj = typeof(Object).IsAssignableFrom(type) || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
             FromJsonOverwrite(json, obj);
-            return obj;
+            return (T)obj;
         }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
@@ -232,22 +219,14 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void DeleteKey(string key)
         {
             if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
 
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));

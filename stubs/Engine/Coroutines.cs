@@ -15,11 +15,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static float smoothDeltaTime => deltaTime;
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
 
         internal static void Advance(float dt)
         {
@@ -42,10 +39,6 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     /// <summary>Waits in scaled time.</summary>
     public sealed class WaitForSeconds : YieldInstruction
     {
@@ -53,43 +46,11 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>A yield that keeps the coroutine waiting while keepWaiting is true.</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    /// <summary>Waits in unscaled time.</summary>
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     /// <summary>A running coroutine: a stack of iterators and what it waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float resumeAt;
         internal object waitFor;
@@ -101,9 +62,9 @@ namespace UnityEngine
     internal static class Coroutines
     {
         static readonly List<Coroutine> running = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string name, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string name, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -111,7 +72,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner, routine = routine };
             co.stack.Push(routine);
             running.Add(co);
             Step(co);
@@ -179,11 +140,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Invoke(MonoBehaviour owner, string name, float time, float repeat) => invokes.Add((owner, name, Time.time + time, repeat));
+        internal static void Invoke(MonoBehaviour owner, string name, float time) => invokes.Add((owner, name, Time.time + time));
 
-        internal static void CancelInvoke(MonoBehaviour owner, string name) => invokes.RemoveAll(i => i.owner == (object)owner && (name == null || i.name == name));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string name) => invokes.Any(i => i.owner == (object)owner && (name == null || i.name == name));
+        internal static void CancelInvoke(MonoBehaviour owner) => invokes.RemoveAll(i => i.owner == (object)owner);
 
         internal static void RunInvokes()
         {
@@ -192,7 +151,6 @@ namespace UnityEngine
                 if (inv.at > Time.time || !invokes.Contains(inv)) continue;
                 invokes.Remove(inv);
                 if (inv.owner.destroyed) continue;
-                if (inv.repeat >= 0f) invokes.Add((inv.owner, inv.name, inv.at + Math.Max(inv.repeat, 0.001f), inv.repeat));
                 World.Call(inv.owner, inv.name, null);
             }
         }

@@ -23,18 +23,11 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
 
     /// <summary>One pointer (a touch) on the screen, in pixels.</summary>
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public int pointerId { get; set; }
-    }
+    public class PointerEventData : BaseEventData { }
 
     public enum EventTriggerType
     {
-        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
-        UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
-        Submit = 15, Cancel = 16
+        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4
     }
 
     /// <summary>Passes each pointer event to the entries registered for its type.</summary>
@@ -52,8 +45,6 @@ namespace UnityEngine.EventSystems
 
         [SerializeField]
         List<Entry> m_Delegates = new List<Entry>();
-
-        public List<Entry> triggers { get => m_Delegates; set => m_Delegates = value; }
 
         void Execute(EventTriggerType id, BaseEventData eventData)
         {

@@ -7,7 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>
     /// The listeners of an event, kept as delegates so that Instantiate points their targets into the copy.
@@ -25,8 +24,6 @@ namespace UnityEngine.Events
             int i = listeners.FindLastIndex(d => d.Equals(call));
             if (i >= 0) listeners.RemoveAt(i);
         }
-
-        public void RemoveAllListeners() => listeners.Clear();
 
         /// <summary>The listeners at the time of the call; one added or removed during it counts from the next call.</summary>
         protected IEnumerable<T> Calls<T>() where T : Delegate => listeners.ToArray().Cast<T>();
@@ -49,9 +46,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
-
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> call in Calls<UnityAction<T0>>()) call(arg0);

@@ -14,12 +14,8 @@ namespace UnityEngine
         public static float FrameTime { get; set; } = 1f / 30f;
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>Registers a scene builder under its name; the first registered is build index 0.</summary>
-        public static void RegisterScene(string name, Action builder)
-        {
-            if (!SceneManager.buildOrder.Contains(name)) SceneManager.buildOrder.Add(name);
-            SceneManager.builders[name] = builder;
-        }
+        /// <summary>Registers a scene builder under its name.</summary>
+        public static void RegisterScene(string name, Action builder) => SceneManager.builders[name] = builder;
 
         /// <summary>Registers an asset under its Resources path; a GameObject becomes a prefab that gets no messages.</summary>
         public static void RegisterPrefab(string path, Object asset)
@@ -40,9 +36,6 @@ namespace UnityEngine
             });
             return go;
         }
-
-        /// <summary>Runs code that creates objects with their messages held back until it returns, as a scene load does.</summary>
-        public static void Build(Action builder) => World.Build(builder);
 
         /// <summary>Loads a scene now and runs one frame.</summary>
         public static void LoadScene(string name)

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -27,7 +26,7 @@ namespace UnityEngine
             Input.mousePosition = at;
             if (IsUI(go))
             {
-                var data = new PointerEventData { position = at, pressPosition = at };
+                var data = new PointerEventData();
                 GameObject press = PointerDown(go, data);
                 PointerUp(go, press, data, true);
             }
@@ -46,19 +45,18 @@ namespace UnityEngine
             if (go == null) return false;
             bool ui = IsUI(go);
             Vector2 at = PointOf(go);
-            var data = new PointerEventData { position = at, pressPosition = at };
-            SetTouch(at, Vector2.zero, TouchPhase.Began);
+            var data = new PointerEventData();
+            SetTouch(at, Vector2.zero);
             GameObject press = ui ? PointerDown(go, data) : null;
             if (!ui) MouseMessage(go, "OnMouseDown");
             var step = new Vector2(dx / DragFrames, 0f);
             for (int i = 0; i < DragFrames && !QuitRequested; i++)
             {
                 at += step;
-                data.position = at;
-                SetTouch(at, step, TouchPhase.Moved);
+                SetTouch(at, step);
                 Step();
             }
-            SetTouch(at, Vector2.zero, TouchPhase.Ended);
+            SetTouch(at, Vector2.zero);
             if (ui) PointerUp(go, press, data, false);
             else MouseMessage(go, "OnMouseUp");
             Input.touches.Clear();
@@ -70,7 +68,6 @@ namespace UnityEngine
         {
             Input.Press(key);
             Step();
-            Input.Release(key);
         }
 
         /// <summary>The name of the sprite a button shows, as " [name]", when it has one.</summary>
@@ -152,11 +149,11 @@ namespace UnityEngine
         /// <summary>A UI object's own position is its screen point (an overlay canvas); a world object is pressed at the screen's centre.</summary>
         static Vector2 PointOf(GameObject go) => go.transform is RectTransform ? (Vector2)go.transform.position : new Vector2(Screen.width / 2f, Screen.height / 2f);
 
-        static void SetTouch(Vector2 at, Vector2 delta, TouchPhase phase)
+        static void SetTouch(Vector2 at, Vector2 delta)
         {
             Input.mousePosition = at;
             Input.touches.Clear();
-            Input.touches.Add(new Touch { fingerId = 0, position = at, deltaPosition = delta, phase = phase });
+            Input.touches.Add(new Touch { deltaPosition = delta });
         }
 
         static void MouseMessage(GameObject go, string message)

@@ -15,7 +15,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() => id;
 
@@ -35,9 +34,7 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static void Destroy(Object obj) => World.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => World.Destroy(obj, t);
         public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => World.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -46,21 +43,13 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)World.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.Clone(original, parent, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)World.Clone(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Clone(original, null, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)World.Clone(original, parent, position, rotation);
-        public static Object Instantiate(Object original) => World.Clone(original, null, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Clone(original, null, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => World.FindObjects(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => World.FindObjects(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => World.FindObjects(type).ToArray();
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -95,8 +84,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (transformField.parentField == null || transformField.parentField.gameObject.activeInHierarchy);
-        public bool isStatic { get; set; }
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
         internal void Attach(Component c)
         {
@@ -120,10 +107,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
-                }
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             }
             if (type == typeof(RectTransform))
             {
@@ -144,13 +128,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type) => GetComponentsInChildren<Component>(false).FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -178,21 +158,7 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transformField; t != null; t = t.parentField)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            }
-            return list.ToArray();
-        }
-
         public bool CompareTag(string tag) => this.tag == tag;
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -208,24 +174,14 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Component c in GetComponentsInChildren<Component>()) World.Send(c, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             return World.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && (name.Contains('/') ? World.PathOf(g).EndsWith(name.TrimStart('/')) : g.name == name));
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-
-        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString());
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     /// <summary>A part of a GameObject.</summary>
     public class Component : Object
@@ -239,22 +195,12 @@ namespace UnityEngine
         public string tag { get => gameObjectField.tag; set => gameObjectField.tag = value; }
 
         public T GetComponent<T>() => gameObjectField.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObjectField.GetComponent(type);
-        public Component GetComponent(string type) => gameObjectField.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => gameObjectField.TryGetComponent(out component);
-        public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObjectField.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => gameObjectField.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObjectField.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObjectField.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObjectField.GetComponentsInParent<T>(includeInactive);
         public bool CompareTag(string tag) => gameObjectField.CompareTag(tag);
-        public void SendMessage(string methodName) => gameObjectField.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => gameObjectField.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObjectField.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => gameObjectField.SendMessage(methodName, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObjectField.BroadcastMessage(methodName, value, options);
+        public void SendMessage(string methodName, SendMessageOptions options) => gameObjectField.SendMessage(methodName, null, options);
     }
 
     /// <summary>A component that can be switched on and off.</summary>
@@ -279,39 +225,20 @@ namespace UnityEngine
     /// <summary>A game script: messages, coroutines and invokes.</summary>
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
-
-        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine, null);
-
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var routine = World.Call(this, methodName, value) as IEnumerator;
-            return routine == null ? null : Coroutines.Start(this, routine, methodName);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
 
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, c => c == routine);
-        public void StopCoroutine(string methodName) => Coroutines.Stop(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Coroutines.Stop(this, c => true);
 
-        public void Invoke(string methodName, float time) => Coroutines.Invoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Coroutines.Invoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Coroutines.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Coroutines.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Coroutines.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Coroutines.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => Coroutines.Invoke(this, methodName, time);
     }
 
     /// <summary>A data asset.</summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
-        public static ScriptableObject CreateInstance(Type type)
+        public static T CreateInstance<T>() where T : ScriptableObject
         {
-            var so = (ScriptableObject)World.Create(type);
+            var so = (T)World.Create(typeof(T));
             World.Send(so, "Awake", null);
             World.Send(so, "OnEnable", null);
             return so;

@@ -19,9 +19,6 @@ namespace UnityEngine
     public struct ParticleCollisionEvent
     {
         public Vector3 intersection { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Vector3 velocity { get; internal set; }
-        public Component colliderComponent { get; internal set; }
     }
 
     /// <summary>
@@ -45,7 +42,6 @@ namespace UnityEngine
             public MinMaxGradient startColor { get => system.color; set => system.color = value; }
             public float duration { get => system.duration; set => system.duration = value; }
             public bool loop { get => system.loop; set => system.loop = value; }
-            public bool playOnAwake { get => system.playOnAwake; set => system.playOnAwake = value; }
         }
 
         MinMaxGradient color = new MinMaxGradient(Color.white);
@@ -58,8 +54,6 @@ namespace UnityEngine
         public MainModule main => new MainModule(this);
         public bool playOnAwake { get; set; } = true;
         public Color startColor { get => color.color; set => color.color = value; }
-        public bool isPlaying => playing && !paused;
-        public bool isStopped => !playing;
 
         /// <summary>Starts (or resumes) this system and, by default, those on its active children.</summary>
         public void Play(bool withChildren = true)
@@ -136,7 +130,7 @@ namespace UnityEngine
         {
             events = new List<ParticleCollisionEvent>
             {
-                new ParticleCollisionEvent { intersection = transform.position, normal = Vector3.up, velocity = Vector3.down },
+                new ParticleCollisionEvent { intersection = transform.position },
             };
             foreach (Component c in gameObject.components.ToArray())
             {

@@ -32,19 +32,6 @@ namespace UnityEngine
             }
             return -1;
         }
-
-        public static string LayerToName(int layer) => names.TryGetValue(layer, out string n) ? n : "";
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0) mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 
     /// <summary>A 2D shape on its object's world position and (absolute) lossy scale; rotation is ignored.</summary>
@@ -68,7 +55,7 @@ namespace UnityEngine
         public abstract Bounds bounds { get; }
 
         /// <summary>Where a ray (unit direction) first meets the shape; an origin inside hits at 0.</summary>
-        internal abstract bool Cast(Vector2 origin, Vector2 dir, out float distance, out Vector2 normal);
+        internal abstract bool Cast(Vector2 origin, Vector2 dir, out float distance);
 
         internal abstract Vector2 ClosestPoint(Vector2 p);
 
@@ -101,11 +88,10 @@ namespace UnityEngine
             return new Vector2(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y));
         }
 
-        internal override bool Cast(Vector2 o, Vector2 d, out float distance, out Vector2 normal)
+        internal override bool Cast(Vector2 o, Vector2 d, out float distance)
         {
             Bounds b = bounds;
             distance = 0f;
-            normal = -d;
             if (o.x >= b.min.x && o.x <= b.max.x && o.y >= b.min.y && o.y <= b.max.y) return true;
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             float[] oo = { o.x, o.y }, dd = { d.x, d.y }, lo = { b.min.x, b.min.y }, hi = { b.max.x, b.max.y };
@@ -117,12 +103,7 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (lo[a] - oo[a]) / dd[a], t2 = (hi[a] - oo[a]) / dd[a];
-                if (Math.Min(t1, t2) > near)
-                {
-                    near = Math.Min(t1, t2);
-                    float side = t1 < t2 ? -1f : 1f;
-                    normal = a == 0 ? new Vector2(side, 0f) : new Vector2(0f, side);
-                }
+                near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
             if (near > far || near < 0f) return false;
@@ -148,19 +129,16 @@ namespace UnityEngine
 
         internal bool Touches(Collider2D other) => (other.ClosestPoint(Center) - Center).magnitude <= WorldRadius;
 
-        internal override bool Cast(Vector2 o, Vector2 d, out float distance, out Vector2 normal)
+        internal override bool Cast(Vector2 o, Vector2 d, out float distance)
         {
             Vector2 f = o - Center;
             float r = WorldRadius, b = Vector2.Dot(f, d), c = Vector2.Dot(f, f) - r * r;
             distance = 0f;
-            normal = -d;
             if (c <= 0f) return true;
             float disc = b * b - c;
             if (disc < 0f) return false;
             distance = -b - (float)Math.Sqrt(disc);
-            if (distance < 0f) return false;
-            normal = (o + d * distance - Center).normalized;
-            return true;
+            return distance >= 0f;
         }
     }
 
@@ -168,7 +146,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
         public float distance { get; set; }
         public Collider2D collider { get; set; }
         public Transform transform => collider != null ? collider.transform : null;
@@ -201,9 +178,9 @@ namespace UnityEngine
             foreach (Collider2D c in Colliders())
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (c.Cast(origin, dir, out float t, out Vector2 n) && t <= distance)
+                if (c.Cast(origin, dir, out float t) && t <= distance)
                 {
-                    hits.Add(new RaycastHit2D { point = origin + dir * t, normal = n, distance = t, collider = c });
+                    hits.Add(new RaycastHit2D { point = origin + dir * t, distance = t, collider = c });
                 }
             }
             return hits.OrderBy(h => h.distance).ToArray();

@@ -8,39 +8,28 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded => name != null;
-        public bool IsValid() => name != null;
     }
 
     /// <summary>Loads a scene at the end of the frame: the old objects go, the builder makes the new ones.</summary>
     public static class SceneManager
     {
-        internal static readonly List<string> buildOrder = new List<string>();
         internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static Scene active;
         static string next;
         static AsyncOperation nextOperation;
 
-        public static int sceneCountInBuildSettings => buildOrder.Count;
         public static Scene GetActiveScene() => active;
 
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName);
-        public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(buildOrder[sceneBuildIndex]);
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -62,7 +51,7 @@ namespace UnityEngine.SceneManagement
             AsyncOperation op = nextOperation;
             next = null;
             World.UnloadScene();
-            active = new Scene { name = sceneName, buildIndex = buildOrder.IndexOf(sceneName) };
+            active = new Scene { name = sceneName };
             Time.timeSinceLevelLoad = 0f;
             Debug.Log("Scene loaded: " + sceneName);
             World.Build(builders[sceneName]);
@@ -71,7 +60,6 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            buildOrder.Clear();
             builders.Clear();
             active = default;
             next = null;

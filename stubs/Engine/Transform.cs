@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     /// <summary>Position, rotation and scale in a hierarchy of parents and children.</summary>
     public class Transform : Component, IEnumerable
     {
@@ -14,7 +12,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
-        public bool hasChanged { get; set; }
 
         internal void CopyFrom(Transform other)
         {
@@ -65,13 +62,10 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale);
 
         /// <summary>Directions follow the rotation only; a negative scale does not flip them.</summary>
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -88,21 +82,7 @@ namespace UnityEngine
 
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-
-        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.Self ? rotation * translation : translation;
-        public void Translate(Vector3 translation, Transform relativeTo) => position += relativeTo == null ? translation : relativeTo.rotation * translation;
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => Rotate(eulers.x, eulers.y, eulers.z, relativeTo);
-
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(x, y, z);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
+        public void Translate(Vector3 translation) => position += rotation * translation;
 
         public Transform Find(string n)
         {
@@ -116,8 +96,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string n) => Find(n);
-        public bool IsChildOf(Transform p) => this == p || (parentField != null && parentField.IsChildOf(p));
-        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
 
         public void SetSiblingIndex(int index)
         {
@@ -125,31 +103,13 @@ namespace UnityEngine
             parentField.children.Remove(this);
             parentField.children.Insert(Mathf.Clamp(index, 0, parentField.children.Count), this);
         }
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
     }
 
-    /// <summary>The transform of a UI element: anchors, pivot and size.</summary>
+    /// <summary>The transform of a UI element: its anchors.</summary>
     public sealed class RectTransform : Transform
     {
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-            corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-            corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-        }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceOverlay = 0, WorldSpace = 2 }
 
     /// <summary>The root of a UI; nothing is drawn.</summary>
     [RequireComponent(typeof(RectTransform))]
@@ -50,7 +50,6 @@ namespace UnityEngine.UI
 
         public virtual Color color { get => m_Color; set => m_Color = value; }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public abstract class MaskableGraphic : Graphic { }
@@ -72,13 +71,8 @@ namespace UnityEngine.UI
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
 
-        /// <summary>Sizes the rect to the sprite's pixel size.</summary>
-        public void SetNativeSize()
-        {
-            if (m_Sprite == null || rectTransform == null) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = m_Sprite.rect.size;
-        }
+        /// <summary>Nothing is laid out here, so there is no size to set.</summary>
+        public void SetNativeSize() { }
     }
 
     /// <summary>A UI control that can be switched off; parent CanvasGroups can switch it off too.</summary>
@@ -119,7 +113,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
 
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
         public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
 
@@ -133,7 +126,7 @@ namespace UnityEngine.UI
     /// <summary>How the canvas scales to the screen.</summary>
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScreenMatchMode { MatchWidthOrHeight = 0, Expand = 1, Shrink = 2 }
+        public enum ScreenMatchMode { MatchWidthOrHeight = 0 }
 
         public ScreenMatchMode screenMatchMode { get; set; }
         public float matchWidthOrHeight { get; set; }

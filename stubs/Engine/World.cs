@@ -87,8 +87,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(object target, string name) => Methods(target.GetType(), name).Length > 0;
-
         /// <summary>Calls the named method of the most-derived class; an IEnumerator result runs as a coroutine.</summary>
         internal static bool Send(object target, string name, object arg)
         {
@@ -261,7 +259,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 Coroutines.Stop(mb, x => true);
-                Coroutines.CancelInvoke(mb, null);
+                Coroutines.CancelInvoke(mb);
             }
             if (c.awoken && Live(c.gameObject)) Send(c, "OnDestroy", null);
             c.destroyed = true;

@@ -13,9 +13,7 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        string leaderboardID { get; }
         long value { get; }
-        string userID { get; }
     }
 }
 
@@ -38,9 +36,7 @@ namespace UnityEngine
 
         class Score : IScore
         {
-            public string leaderboardID { get; set; }
             public long value { get; set; }
-            public string userID { get { return "local"; } }
         }
 
         static readonly LocalUser user = new LocalUser();
@@ -67,7 +63,7 @@ namespace UnityEngine
         /// <summary>The local player's best on the board: none or one score.</summary>
         public static void LoadScores(string board, Action<IScore[]> callback)
         {
-            callback(best.TryGetValue(board, out long value) ? new IScore[] { new Score { leaderboardID = board, value = value } } : new IScore[0]);
+            callback(best.TryGetValue(board, out long value) ? new IScore[] { new Score { value = value } } : new IScore[0]);
         }
 
         /// <summary>Prints every board kept, with the local player's best.</summary>

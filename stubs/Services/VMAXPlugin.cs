@@ -16,20 +16,19 @@ public class VMAXPlugin
     public const int ORIENTATION_AUTO = 0;
 
     string adSpotId, handlerName, state = "STATE_AD_NOT_REQUESTED";
-    int uxType, orientation, requestCode;
+    int requestCode;
     bool rewarded;
     GameObject handler;
 
     public VMAXPlugin(string adSpotId, int uxType, bool flag = false)
     {
         this.adSpotId = adSpotId;
-        this.uxType = uxType;
         Console.WriteLine("VMAX: ad spot " + adSpotId + " created");
     }
 
     public void setAdSpotId(string adSpotId) { this.adSpotId = adSpotId; }
-    public void setUxType(int uxType) { this.uxType = uxType; }
-    public void setAppOrientation(int orientation) { this.orientation = orientation; }
+    public void setUxType(int uxType) { }
+    public void setAppOrientation(int orientation) { }
     public void setRequestCode(int requestCode) { this.requestCode = requestCode; }
     public void setAdListener() { }
     public void setCallbackHandlerName(string name) { handlerName = name; handler = null; }
