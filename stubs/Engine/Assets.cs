@@ -64,18 +64,12 @@ namespace UnityEngine
             }
             if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Material) || type == typeof(Texture2D))
             {
-                asset = Placeholder(type, path);
+                asset = type == typeof(Texture2D) ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type);
+                asset.name = Path.GetFileName(path);
                 loaded[path] = asset;
                 return asset;
             }
             return null;
-        }
-
-        internal static Object Placeholder(Type type, string path)
-        {
-            var o = type == typeof(Texture2D) ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type);
-            o.name = Path.GetFileName(path);
-            return o;
         }
 
         static Type FindType(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
@@ -178,7 +172,7 @@ namespace UnityEngine
             if (type.IsPrimitive || type == typeof(decimal)) return Convert.ChangeType(v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
             {
-                return v.ValueKind == JsonValueKind.String ? Resources.Load(v.GetString(), type) ?? Resources.Placeholder(type == typeof(Object) ? typeof(Sprite) : type, v.GetString()) : null;
+                return v.ValueKind == JsonValueKind.String ? Resources.Load(v.GetString(), type) : null;
             }
             if (v.ValueKind == JsonValueKind.Null) return null;
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
