@@ -154,12 +154,16 @@ public class UIGameOverController : MonoBehaviour
     IEnumerator ShowRecording()
     {
         avatar.sprite = FindObjectOfType<UIGameplayController>().GetAvatarImage();
+        RecordingData record = recordingData;
         recordingData.combo = comboViewer.MaxCombo;
         recordingData.numberKill = rewardController.TotalZombieKill;
         recordingData.exp = rewardController.TotalExp;
-        // Saved before display; the record checks compare against the values loaded in Awake, not
-        // these.
-        SaveRecordingData(recordingData);
+        // Saved before display, keeping the better of the loaded record and this run; the record
+        // checks compare against the values loaded in Awake.
+        record.combo = Mathf.Max(record.combo, recordingData.combo);
+        record.numberKill = Mathf.Max(record.numberKill, recordingData.numberKill);
+        record.exp = Mathf.Max(record.exp, recordingData.exp);
+        SaveRecordingData(record);
         bool getHighScore = false;
         // Real-time waits keep the sequence running while timeScale is 0.
         yield return WaitForRealSeconds(0.4f);

@@ -32,7 +32,7 @@ public class WeaponController : MonoBehaviour
     {
         get
         {
-            return lastStamina;
+            return (int)currentStamina;
         }
         // Raises OnStaminaChange only when the whole number differs from the last one sent. The
         // stored value only updates when a listener exists.

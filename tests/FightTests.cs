@@ -145,6 +145,28 @@ namespace Tests
             Assert.NotEmpty(deaths);
         }
 
+        /// <summary>Kito's sword (attack 30) tapped as fast as it allows (0.6 s) on a Normal zombie (armor 2): 28, 31, 34.</summary>
+        [Fact]
+        public void SwingsAtTheAttackIntervalClimbTheMeleeCombo()
+        {
+            CharacterManagers.Instance.listCharaters[(int)CharacterName.Kito].UnlockCharacter();
+            PlayerPrefs.SetInt("LastCharacterPlay", (int)CharacterName.Kito);
+            EnterGameplay();
+            string side = null;
+            Assert.True(Until(() => (side = SideWith(z => z.zombieData.typeZombie == ZombieData.ZombieType.NormalZombie)) != null, 20f));
+            HealthController health = InReach(side).GetComponent<HealthController>();
+            health.MaxHealth = 1000;
+            health.CurrentHealth = 1000;
+            var hits = new List<int>();
+            for (int i = 0; i < 3; i++)
+            {
+                int before = health.CurrentHealth;
+                Run("tap " + side, "wait 0.65");
+                hits.Add(before - health.CurrentHealth);
+            }
+            Assert.Equal(new[] { 28, 31, 34 }, hits);
+        }
+
         // ---- issue 6: the enemy side's rules ----
 
         /// <summary>Charlotte's pistol (attack 20) on a Normal zombie (armor 2, 33 health at turn 1): 18 a hit, dead at the second.</summary>

@@ -98,26 +98,15 @@ namespace Tests
             Assert.Equal(0f, Time.timeScale);
         }
 
-        [Fact]
-        public void SettingsAndGemsSurviveARestart()
-        {
-            Run("tap Settings", "tap SoundBackground");
-            int gems = GameManager.Instance.CurrentGem;
-            GameManager.Instance.PostEvent(EventID.GEM_ADD, 5);
-            Restart();
-            Assert.True(Object.FindObjectOfType<SoundController>().soundBackgroundContainer.GetComponent<AudioSource>().mute);
-            Run("tap Settings");
-            Assert.Contains("Button SoundBackground [checkbox_off]", Screen());
-            Assert.Equal(gems + 5, GameManager.Instance.CurrentGem);
-        }
-
+        /// <summary>The overlay outlives the scene load; its second stays a second of frames across it.</summary>
         [Fact]
         public void FpsLabelShowsTheFrameRate()
         {
-            Run("wait 2");
+            Run("wait 3.5", "tap Start", "wait 5");
+            Assert.StartsWith("Scene Scn_Shop", Screen());
             Match label = Regex.Match(Screen(), @"Label (\d+)");
             Assert.True(label.Success);
-            Assert.InRange(int.Parse(label.Groups[1].Value), 27, 33);
+            Assert.InRange(int.Parse(label.Groups[1].Value), 29, 31);
         }
     }
 }

@@ -264,11 +264,13 @@ namespace Tests
 
         // ---- 18 Potions in play ----
 
-        /// <summary>Charlotte starts with two of each potion; each restores 50% of the maximum.</summary>
+        /// <summary>Charlotte starts with two of each potion; none is spent at full stamina, each restores 50% of the maximum.</summary>
         [Fact]
         public void PotionsRestoreHealthAndStaminaAndTheLowerCountsAreSavedAtTheEnd()
         {
             EnterGameplay(1);
+            Run("tap StPotion");
+            Assert.Contains("Text StPotionCount: 2", Lines());
             Assert.Contains("Text HpPotionCount: 2", Lines());
             Hit(100);
             int health = Health.CurrentHealth;
@@ -503,6 +505,7 @@ namespace Tests
         /// <summary>
         /// Left alone for 10 s the revive offer gives way to the records; this first run beats the empty records, which are
         /// saved, reported to both boards, followed by the interstitial ad and the run's analytics; Rank shows the boards.
+        /// A second run that kills nothing gets no mark and leaves the better record saved.
         /// </summary>
         [Fact]
         public void GameOverShowsSavesAndReportsTheRecordsThenTheAdAndAnalytics()
@@ -537,12 +540,8 @@ namespace Tests
 
             Run("tap Rank");
             Assert.Contains("  YOUR_LEADERBOARD_ID_KILL: local ", Output.ToString());
-        }
 
-        /// <summary>A run that beats no record (nothing killed, equal to the saved zeros) gets no mark.</summary>
-        [Fact]
-        public void ARunThatBeatsNoRecordGetsNoHighScoreMark()
-        {
+            Restart();
             EnterGameplay(1);
             Die();
             Run("tap Skip", "wait 3");
@@ -550,6 +549,9 @@ namespace Tests
             Assert.Contains("Text KillRecordValue: 0", screen);
             Assert.DoesNotContain("New high score!", screen);
             Assert.DoesNotContain("New record!", screen);
+            saved = JsonUtility.FromJson<RecordingData>(PlayerPrefs.GetString("Recorder"));
+            Assert.Equal(kills, saved.numberKill);
+            Assert.Equal(exp, saved.exp);
         }
     }
 }

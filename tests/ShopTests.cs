@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Tests
@@ -58,6 +59,7 @@ namespace Tests
             Assert.Contains("Text StrengthLevel: 2", screen);
             Assert.Contains("Text StrengthPrice: 20", screen);
             Assert.Contains("Text APValue: 22", screen);
+            Assert.Contains("Text SpeedValue: 2.1", screen);
         }
 
         [Fact]
@@ -95,6 +97,24 @@ namespace Tests
             Assert.Contains("Button BuyItem", Screen());
         }
 
+        /// <summary>A pack the store pays for adds its gems, saved.</summary>
+        [Fact]
+        public void APaidGemPackAddsItsGemsAndSavesThem()
+        {
+            Run("tap Tab2", "wait 1");
+            try
+            {
+                BillingStore.SetPaidForTest(true);
+                Run("tap GemPack2", "wait 1");
+            }
+            finally
+            {
+                BillingStore.SetPaidForTest(false);
+            }
+            Restart();
+            Assert.Equal(205, Gems);
+        }
+
         [Fact]
         public void BackLoadsTheTitle()
         {
@@ -111,12 +131,17 @@ namespace Tests
             Assert.Contains("Text Tip:", Screen());
         }
 
+        /// <summary>Job 24: a setting switched off, a character bought and upgraded, a potion bought, then played.</summary>
         [Fact]
         public void ProgressIsKeptAfterARestart()
         {
+            Run("tap Back", "wait 1", "tap Settings", "tap SoundBackground", "tap CloseSetting", "tap Start", "wait 1");
             Run("drag Carousel -30", "tap Buy", "tap Upgrade", "wait 1", "tap UpgradeVitality", "tap Tab1", "wait 1", "tap BuyItem", "tap Play");
             Restart();
-            Run("tap Start", "wait 1");
+            Assert.True(Object.FindObjectOfType<SoundController>().soundBackgroundContainer.GetComponent<AudioSource>().mute);
+            Run("tap Settings");
+            Assert.Contains("Button SoundBackground [checkbox_off]", Screen());
+            Run("tap CloseSetting", "tap Start", "wait 1");
             Assert.Equal(20, Gems);
             Assert.Equal(3, GameManager.Instance.CurrentHpPotion);
             Assert.Equal(CharacterName.Alisa, Selected.config.nameCharacter);

@@ -264,14 +264,14 @@ namespace Example
                     MeleeController melee = go.AddComponent<MeleeController>();
                     melee.prefEffectAttackBoostGetHit = boostHit;
                     melee.prefEffectRangeBoost = Get("Gameplay/FxRangeSwing");
-                    melee.timeCombo = 0.6f;
+                    melee.timeCombo = 1f;
                     weapon = melee;
                     break;
                 case "Scythe":
                     ScytheWeaponController scythe = go.AddComponent<ScytheWeaponController>();
                     scythe.prefEffectAttackBoostGetHit = boostHit;
                     scythe.prefEffectRangeBoost = Get("Gameplay/FxRangeSwing");
-                    scythe.timeCombo = 0.6f;
+                    scythe.timeCombo = 1f;
                     weapon = scythe;
                     break;
                 default:

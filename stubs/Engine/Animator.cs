@@ -20,7 +20,6 @@ namespace UnityEngine
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
     }
@@ -86,7 +85,7 @@ namespace UnityEngine
         /// <summary>
         /// Adds a state. The first state added is the entry (default) state. A state with a next state moves on to it
         /// after length seconds (its OnStateExit runs then); without one it stays (loops) until a transition fires.
-        /// Entering calls OnStateMachineEnter then OnStateEnter on the behaviours, each frame in it OnStateUpdate.
+        /// Entering calls OnStateMachineEnter then OnStateEnter on the behaviours.
         /// </summary>
         public void AddState(string name, float length, string next = null, params StateMachineBehaviour[] behaviours)
         {
@@ -225,9 +224,6 @@ namespace UnityEngine
             if (at != epoch || current < 0) return;
             elapsed += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
             for (int hop = 0; hop < 16 && at == epoch && current >= 0 && Advance(); hop++) { }
-            if (at != epoch || current < 0) return;
-            AnimatorStateInfo info = Info(current);
-            foreach (StateMachineBehaviour b in Behaviours(current)) b.OnStateUpdate(this, info, 0);
         }
 
         void OnEnable()

@@ -1,8 +1,4 @@
 // Stand-in for the Unity engine: the pointer events of the UI (UnityEngine.EventSystems).
-using System;
-using System.Collections.Generic;
-using UnityEngine.Events;
-
 namespace UnityEngine.EventSystems
 {
     /// <summary>Base of the UI components.</summary>
@@ -25,39 +21,6 @@ namespace UnityEngine.EventSystems
     /// <summary>One pointer (a touch) on the screen, in pixels.</summary>
     public class PointerEventData : BaseEventData { }
 
-    public enum EventTriggerType
-    {
-        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4
-    }
-
-    /// <summary>Passes each pointer event to the entries registered for its type.</summary>
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
-    {
-        [Serializable]
-        public class TriggerEvent : UnityEvent<BaseEventData> { }
-
-        [Serializable]
-        public class Entry
-        {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
-            public TriggerEvent callback = new TriggerEvent();
-        }
-
-        [SerializeField]
-        List<Entry> m_Delegates = new List<Entry>();
-
-        void Execute(EventTriggerType id, BaseEventData eventData)
-        {
-            foreach (Entry entry in m_Delegates.ToArray())
-            {
-                if (entry.eventID == id) entry.callback?.Invoke(eventData);
-            }
-        }
-
-        public virtual void OnPointerEnter(PointerEventData eventData) => Execute(EventTriggerType.PointerEnter, eventData);
-        public virtual void OnPointerExit(PointerEventData eventData) => Execute(EventTriggerType.PointerExit, eventData);
-        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
-        public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
-        public virtual void OnPointerClick(PointerEventData eventData) => Execute(EventTriggerType.PointerClick, eventData);
-    }
+    /// <summary>The component SmartButton requires; nothing registers pointer entries on it here.</summary>
+    public class EventTrigger : MonoBehaviour { }
 }

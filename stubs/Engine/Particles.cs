@@ -76,11 +76,6 @@ namespace UnityEngine
             foreach (ParticleSystem ps in Family(withChildren)) ps.playing = ps.paused = false;
         }
 
-        public void Pause(bool withChildren = true)
-        {
-            foreach (ParticleSystem ps in Family(withChildren)) ps.paused = ps.playing;
-        }
-
         public void Clear(bool withChildren = true)
         {
             foreach (ParticleSystem ps in Family(withChildren)) ps.landed = true;

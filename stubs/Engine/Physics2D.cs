@@ -57,12 +57,8 @@ namespace UnityEngine
         /// <summary>Where a ray (unit direction) first meets the shape; an origin inside hits at 0.</summary>
         internal abstract bool Cast(Vector2 origin, Vector2 dir, out float distance);
 
-        internal abstract Vector2 ClosestPoint(Vector2 p);
-
         internal bool Overlaps(Collider2D other)
         {
-            if (this is CircleCollider2D a) return a.Touches(other);
-            if (other is CircleCollider2D b) return b.Touches(this);
             Bounds x = bounds, y = other.bounds;
             return x.min.x <= y.max.x && x.max.x >= y.min.x && x.min.y <= y.max.y && x.max.y >= y.min.y;
         }
@@ -80,12 +76,6 @@ namespace UnityEngine
                 Vector2 k = Scale, s = new Vector2(size.x * k.x, size.y * k.y);
                 return new Bounds(new Vector3(Center.x, Center.y, transform.position.z), new Vector3(s.x, s.y, 0f));
             }
-        }
-
-        internal override Vector2 ClosestPoint(Vector2 p)
-        {
-            Bounds b = bounds;
-            return new Vector2(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y));
         }
 
         internal override bool Cast(Vector2 o, Vector2 d, out float distance)
@@ -109,36 +99,6 @@ namespace UnityEngine
             if (near > far || near < 0f) return false;
             distance = near;
             return true;
-        }
-    }
-
-    /// <summary>A circle of the given radius, scaled by the larger scale axis.</summary>
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-
-        internal float WorldRadius => radius * Math.Max(Scale.x, Scale.y);
-
-        public override Bounds bounds => new Bounds(new Vector3(Center.x, Center.y, transform.position.z), new Vector3(WorldRadius * 2f, WorldRadius * 2f, 0f));
-
-        internal override Vector2 ClosestPoint(Vector2 p)
-        {
-            Vector2 v = p - Center;
-            return v.magnitude <= WorldRadius ? p : Center + v.normalized * WorldRadius;
-        }
-
-        internal bool Touches(Collider2D other) => (other.ClosestPoint(Center) - Center).magnitude <= WorldRadius;
-
-        internal override bool Cast(Vector2 o, Vector2 d, out float distance)
-        {
-            Vector2 f = o - Center;
-            float r = WorldRadius, b = Vector2.Dot(f, d), c = Vector2.Dot(f, f) - r * r;
-            distance = 0f;
-            if (c <= 0f) return true;
-            float disc = b * b - c;
-            if (disc < 0f) return false;
-            distance = -b - (float)Math.Sqrt(disc);
-            return distance >= 0f;
         }
     }
 

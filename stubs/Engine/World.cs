@@ -54,16 +54,13 @@ namespace UnityEngine
                     if (ft == typeof(string)) f.SetValue(o, "");
                     else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
-                    else if (!typeof(Object).IsAssignableFrom(ft) && ft.IsClass && !ft.IsAbstract && (ft.IsSerializable || typeof(Events.UnityEventBase).IsAssignableFrom(ft)) && ft.GetConstructor(Type.EmptyTypes) != null && Depth(o) < 4)
+                    else if (!typeof(Object).IsAssignableFrom(ft) && ft.IsClass && !ft.IsAbstract && (ft.IsSerializable || typeof(Events.UnityEventBase).IsAssignableFrom(ft)) && ft.GetConstructor(Type.EmptyTypes) != null)
                     {
                         f.SetValue(o, Create(ft));
                     }
                 }
             }
         }
-
-        [ThreadStatic] static int depth;
-        static int Depth(object o) => depth;
 
         internal static bool Serialized(FieldInfo f)
         {

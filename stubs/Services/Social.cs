@@ -10,11 +10,6 @@ namespace UnityEngine.SocialPlatforms
         bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
-
-    public interface IScore
-    {
-        long value { get; }
-    }
 }
 
 namespace UnityEngine
@@ -32,11 +27,6 @@ namespace UnityEngine
                 Console.WriteLine("Social: signed in local player");
                 callback?.Invoke(true);
             }
-        }
-
-        class Score : IScore
-        {
-            public long value { get; set; }
         }
 
         static readonly LocalUser user = new LocalUser();
@@ -58,12 +48,6 @@ namespace UnityEngine
             Social.progress[achievementID] = progress;
             Console.WriteLine("Social: achievement " + achievementID + " at " + progress + "%");
             callback?.Invoke(true);
-        }
-
-        /// <summary>The local player's best on the board: none or one score.</summary>
-        public static void LoadScores(string board, Action<IScore[]> callback)
-        {
-            callback(best.TryGetValue(board, out long value) ? new IScore[] { new Score { value = value } } : new IScore[0]);
         }
 
         /// <summary>Prints every board kept, with the local player's best.</summary>

@@ -10,17 +10,17 @@ namespace Dralaza.Optimize{
 
 		// Use this for initialization
 		void Start () {
-			timeA = Time.timeSinceLevelLoad;
+			timeA = Time.unscaledTime;
 			DontDestroyOnLoad (this);
 		}
 		void Update () {
-			if (Time.timeSinceLevelLoad - timeA <= 1) {		
+			if (Time.unscaledTime - timeA <= 1) {		
 				fps++;
 			} else {
 				// Adds one for the frame that crossed the one-second window: 59 frames counted
 				// inside the second shows 60.
 				lastFPS = fps + 1;
-				timeA = Time.timeSinceLevelLoad;
+				timeA = Time.unscaledTime;
 				fps = 0;
 			}
 		}
