@@ -47,7 +47,7 @@ namespace UnityEngine
         MinMaxGradient color = new MinMaxGradient(Color.white);
         float duration = 1f;
         bool loop;
-        bool playing, paused, landed;
+        bool playing, landed;
         float time;
         List<ParticleCollisionEvent> events = new List<ParticleCollisionEvent>();
 
@@ -55,7 +55,7 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public Color startColor { get => color.color; set => color.color = value; }
 
-        /// <summary>Starts (or resumes) this system and, by default, those on its active children.</summary>
+        /// <summary>Starts this system and, by default, those on its active children.</summary>
         public void Play(bool withChildren = true)
         {
             foreach (ParticleSystem ps in Family(withChildren))
@@ -67,13 +67,12 @@ namespace UnityEngine
                     ps.landed = false;
                 }
                 ps.playing = true;
-                ps.paused = false;
             }
         }
 
         public void Stop(bool withChildren = true)
         {
-            foreach (ParticleSystem ps in Family(withChildren)) ps.playing = ps.paused = false;
+            foreach (ParticleSystem ps in Family(withChildren)) ps.playing = false;
         }
 
         public void Clear(bool withChildren = true)
@@ -96,11 +95,11 @@ namespace UnityEngine
             if (playOnAwake) Play(false);
         }
 
-        void OnDisable() => playing = paused = false;
+        void OnDisable() => playing = false;
 
         void Update()
         {
-            if (!playing || paused) return;
+            if (!playing) return;
             time += Time.deltaTime;
             if (!landed && time >= Math.Min(LandDelay, duration))
             {
