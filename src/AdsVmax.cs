@@ -106,6 +106,9 @@ public class AdsVmax : MonoBehaviour
     #endregion
     public void ShowInterstitial()
     {
+        // With remove-ads set, InitInterstitial made no interstitial plugin.
+        if (PlayerPrefs.HasKey("removeads")) return;
+
         if (vmaxPluginInterstitial.getAdState().Equals("STATE_AD_READY"))
         {
             vmaxPluginInterstitial.showAd();

@@ -60,7 +60,8 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         ienumAttackBoostEffect,
         ienumReduceDamageEffect,
         ienumLongRangeBoostEffect,
-        ienumActivePosion;
+        ienumActivePosion,
+        ienumShieldEffect;
     private TypeBoost
         isBoostAttack;
 
@@ -211,7 +212,9 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         weaponController.ResetStamina();
         healthController.ResetHealth();
         effectLevelUp.SetActive(true);
-        StartCoroutine(WaitForActiveShieldEffect());
+        if (ienumShieldEffect != null) StopCoroutine(ienumShieldEffect);
+        ienumShieldEffect = WaitForActiveShieldEffect();
+        StartCoroutine(ienumShieldEffect);
     }
     public void CharacterActiveSkill(SkillSupportBonus skillBonus)
     {
@@ -275,6 +278,7 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
     public void ReviveCharacter()
     {
         GameManager.Instance.isPlayerDie = false;
+        StatusCharacter &= ~CharacterState.Die;
         // Protection is set before the delayed shield sequence so the hero cannot be hit during
         // the 0.3 second wait.
         healthController.isProtected = true;
@@ -375,7 +379,9 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         effectActiveSkill.SetActive(true);
         yield return new WaitForSeconds(0.3f);
         anim.SetTrigger("Awaken01");
-        StartCoroutine(WaitForActiveShieldEffect());
+        if (ienumShieldEffect != null) StopCoroutine(ienumShieldEffect);
+        ienumShieldEffect = WaitForActiveShieldEffect();
+        StartCoroutine(ienumShieldEffect);
     }
     private IEnumerator MovingProcess()
     {

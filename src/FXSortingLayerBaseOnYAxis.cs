@@ -16,9 +16,10 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
     private IEnumerator coroutineUpdateFX;
 
     /// <summary>
-    /// Example: y 1.25 gives default minus 12500, and y -0.5 gives default plus 5000.
+    /// Example: y 1.25 gives default minus 1250, and y -0.5 gives default plus 500; the 16-bit
+    /// sorting order holds y within about ±32.
     /// </summary>
-    private readonly int offset = 10000;
+    private readonly int offset = 1000;
 
     private void Awake()
     {

@@ -66,6 +66,8 @@ public class InterstitialVmax : MonoBehaviour
         // Cleared until adViewDidCacheAd reports code 10; Show does nothing while this is false.
         isReady = false;
         vmaxPluginInterstitial.cacheAd();
+        // One retry at a time: a Load before the cache callback replaces the pending retry.
+        if (reLoad != null) StopCoroutine(reLoad);
         reLoad = ReLoad();
         // Retries Load every 30 seconds until a cache callback stops it.
         StartCoroutine(reLoad);

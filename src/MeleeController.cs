@@ -93,9 +93,9 @@ public class MeleeController : WeaponController
     {
         anim.SetInteger("Combo", currentComboIndex);
         currentComboIndex += 1;
-        // The limit is a fixed 3 rather than numberCombo. After the third swing the index returns
-        // to 0 at once, but the animator keeps showing the last combo value.
-        if (currentComboIndex >= 3)
+        // After the last swing (numberCombo) the index returns to 0 at once, but the animator keeps
+        // showing the last combo value.
+        if (currentComboIndex >= numberCombo)
         {
             currentComboIndex = 0;
             yield break;

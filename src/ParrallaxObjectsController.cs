@@ -45,7 +45,7 @@ public class ParrallaxObjectsController : MonoBehaviour
 		float zCamAbsulute = Camera.main.transform.position.z;
 		float zChildAbsulute = zCamAbsulute - this.transform.position.z;
 		scaleSize = zChildAbsulute / zCamAbsulute;
-		widthScreen = Camera.main.orthographicSize * Screen.currentResolution.width * 2 / Screen.currentResolution.height;
+		widthScreen = Camera.main.orthographicSize * Screen.width * 2 / Screen.height;
 		widthScreen *= scaleSize;
 
 		if (listPrefabs.Length == 0) {
@@ -72,6 +72,8 @@ public class ParrallaxObjectsController : MonoBehaviour
 		tailPos = new Vector3 (-elements [0].width / 2f, 0);
 		headPos = new Vector3 (-elements [0].width / 2f, 0);
 
+		// Pieces of an earlier enable belong to the pools OnEnable has just replaced.
+		Clear ();
 		activeElements.Clear ();
 
 		switch (typeSpawn) {
@@ -188,14 +190,14 @@ public class ParrallaxObjectsController : MonoBehaviour
 		//remove element faron main camera
 		if (activeElements [activeElements.Count - 1].position.x > mainCamera.position.x + widthScreen * 2 + widthScreen + 1) {
 			Transform childRemove = activeElements [activeElements.Count - 1];
-			tailPos -= new Vector3 (childRemove.GetComponent<ObjectElementIdentify> ().element.width, 0);
+			tailPos -= new Vector3 (childRemove.GetComponent<ObjectElementIdentify> ().element.width + (1 / intensity) - 1, 0);
 			childRemove.GetComponent<ObjectElementIdentify> ().element.Despawn (childRemove.gameObject);
 			activeElements.RemoveAt (activeElements.Count - 1);
 		}
 
 		if (activeElements [0].position.x < mainCamera.position.x - widthScreen * 2 - widthScreen - 1) {
 			Transform childRemove = activeElements [0];
-			headPos += new Vector3 (childRemove.GetComponent<ObjectElementIdentify> ().element.width, 0);
+			headPos += new Vector3 (childRemove.GetComponent<ObjectElementIdentify> ().element.width + (1 / intensity) - 1, 0);
 			childRemove.GetComponent<ObjectElementIdentify> ().element.Despawn (childRemove.gameObject);
 			activeElements.RemoveAt (0);
 		}

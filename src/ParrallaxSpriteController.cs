@@ -48,7 +48,7 @@ public class ParrallaxSpriteController : MonoBehaviour
 		float zCamAbsulute = Camera.main.transform.position.z;
 		float zChildAbsulute = zCamAbsulute - this.transform.position.z;
 		scaleSize = zChildAbsulute / zCamAbsulute;
-		widthScreen = Camera.main.orthographicSize * Screen.currentResolution.width * 2 / Screen.currentResolution.height;
+		widthScreen = Camera.main.orthographicSize * Screen.width * 2 / Screen.height;
 		widthScreen *= scaleSize;
 
 		if (sprites.Length == 0) {
@@ -193,14 +193,14 @@ public class ParrallaxSpriteController : MonoBehaviour
 		//remove element faron main camera
 		if (activeElements [activeElements.Count - 1].position.x > mainCamera.position.x + widthScreen * 2 + widthScreen + 1) {
 			Transform childRemove = activeElements [activeElements.Count - 1];
-			lastPos -= new Vector3 (childRemove.GetComponent<SpriteElementIdentify> ().element.halfWidth * 2, 0);
+			lastPos -= new Vector3 (childRemove.GetComponent<SpriteElementIdentify> ().element.halfWidth * 2 + (1 / intensity) - 1, 0);
 			childRemove.GetComponent<SpriteElementIdentify> ().element.Despawn (childRemove.gameObject);
 			activeElements.RemoveAt (activeElements.Count - 1);
 		}
 
 		if (activeElements [0].position.x < mainCamera.position.x - widthScreen * 2 - widthScreen - 1) {
 			Transform childRemove = activeElements [0];
-			headPos += new Vector3 (childRemove.GetComponent<SpriteElementIdentify> ().element.halfWidth * 2, 0);
+			headPos += new Vector3 (childRemove.GetComponent<SpriteElementIdentify> ().element.halfWidth * 2 + (1 / intensity) - 1, 0);
 			childRemove.GetComponent<SpriteElementIdentify> ().element.Despawn (childRemove.gameObject);
 			activeElements.RemoveAt (0);
 		}

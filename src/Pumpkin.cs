@@ -133,12 +133,12 @@ public class Pumpkin : MonoBehaviour
     void Update()
     {
         if (!isActive) return;
-        // Within 0.5 units of endPosX, it glides to 1 unit past endPosX and above maxHeight, then
-        // deactivates. Clearing isActive stops Update.
+        // Within 0.5 units of endPosX, it glides to 1 unit past endPosX (onward in its direction)
+        // and above maxHeight, then deactivates. Clearing isActive stops Update.
         if (Mathf.Abs(transform.position.x - endPosX) < 0.5f)
         {
             isActive = false;
-            StartCoroutine(CoroutineDeactive(new Vector3(endPosX + 1f, maxHeight + 1f)));
+            StartCoroutine(CoroutineDeactive(new Vector3(endPosX + Mathf.Sign(endPosX - startPosX), maxHeight + 1f)));
         }
         // Lerp only approaches the target, so this 0.02 threshold is what triggers picking a new
         // target.

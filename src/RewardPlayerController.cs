@@ -294,9 +294,9 @@ public class RewardPlayerController : MonoBehaviour
 
     void LevelUp()
     {
-        totalExp += exp;
-        // Subtracts the threshold of the level being left, so surplus exp carries into the next
-        // level.
+        // Counts the threshold of the level being left; the surplus carries into the next level and
+        // is counted there.
+        totalExp += RPGSys.ExpReachNewLevel(CurrentLevelCharacter);
         exp -= RPGSys.ExpReachNewLevel(CurrentLevelCharacter);
 
         CurrentLevelCharacter++;

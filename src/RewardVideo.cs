@@ -65,7 +65,9 @@ public class RewardVideo : MonoBehaviour
         string result = "{";
         foreach (KeyValuePair<string, string> keyValue in dictionary)
         {
-            result += "\"" + keyValue.Key + "\":\"" + keyValue.Value + "\",";
+            // Backslashes and quotes are escaped so the JSON stays well formed.
+            result += "\"" + keyValue.Key.Replace("\\", "\\\\").Replace("\"", "\\\"")
+                + "\":\"" + keyValue.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",";
         }
         // Drops the comma left after the last pair; with no pairs there is none to drop.
         if (result.EndsWith(","))

@@ -89,6 +89,8 @@ public class RewardVmax : MonoBehaviour
         isReady = false;
 		vmaxPlugin.cacheAd();
         Debu("Load");
+        // One retry at a time: a Load before the cache callback replaces the pending retry.
+        if (reLoad != null) StopCoroutine(reLoad);
         reLoad = ReLoad();
         StartCoroutine(reLoad);
     }
@@ -132,7 +134,7 @@ public class RewardVmax : MonoBehaviour
     {
         isReady = false;
         Debu("didFailedToCacheAd");
-        // A failed cache starts a fresh Load right away, as well as the 30-second retry.
+        // A failed cache starts a fresh Load right away, which replaces the 30-second retry.
         Load();
     }
 

@@ -88,6 +88,7 @@ public class ScytheWeaponController : WeaponController
 
 
         //  Raycast and trail hit effect
+        int forwardHits = hits.Length;
         if (currentComboIndex == 2)
         {
             hits = Physics2D.RaycastAll(new Vector3(characterTranform.position.x, transform.position.y + offsetRaycastY),
@@ -113,8 +114,8 @@ public class ScytheWeaponController : WeaponController
 
 
 
-        // Check attack miss
-        if (hits.Length == 0) AttackMiss();
+        // Check attack miss: a miss only when neither sweep hit
+        if (forwardHits == 0 && hits.Length == 0) AttackMiss();
 
         // Coutdown combo couting
         if (ienumComboCouting != null) StopCoroutine(ienumComboCouting);
@@ -146,15 +147,15 @@ public class ScytheWeaponController : WeaponController
 
 
     /// <summary>
-    /// Sets the animator to the step just performed, then advances. After the third step the index
-    /// wraps to 0 at once, otherwise it returns to 0 after timeCombo.
+    /// Sets the animator to the step just performed, then advances. After the last step
+    /// (numberCombo) the index wraps to 0 at once, otherwise it returns to 0 after timeCombo.
     /// </summary>
     private IEnumerator CoroutineComboCouting()
     {
         anim.SetInteger("Combo", currentComboIndex);
         currentComboIndex++;
 
-        if (currentComboIndex >= 3) { currentComboIndex = 0; yield break; }
+        if (currentComboIndex >= numberCombo) { currentComboIndex = 0; yield break; }
 
         yield return new WaitForSeconds(timeCombo);
         currentComboIndex = 0;

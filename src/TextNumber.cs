@@ -16,7 +16,7 @@ public class TextNumber : MonoBehaviour
     private int defaultSortingOrder;
 
     /// <summary>Same scale as FXSortingLayerBaseOnYAxis, so numbers sort with the effects.</summary>
-    private readonly int offset = 10000;
+    private readonly int offset = 1000;
 
     private void Awake()
     {

@@ -13,7 +13,7 @@ public class UIAbilitiesDisplayController : MonoBehaviour
 
     public bool IsMax { get; set; }
 
-    public void InitialDisplayValue(float currentValue, float upgradeValue, int maxValue, string prefixUnit, int numberDisplay)
+    public void InitialDisplayValue(float currentValue, float upgradeValue, float maxValue, string prefixUnit, int numberDisplay)
     {
         // Both sliders are fractions of maxValue: current 30, upgrade 45 and max 60 give 0.5 and
         // 0.75.

@@ -92,6 +92,12 @@ public class UIGameplayController : MonoBehaviour
         healthPlayer.OnHealthChange -= ChangeHealth;
     }
 
+    private void OnDestroy()
+    {
+        // The weapon may outlive the HUD, so its stamina event lets go of this handler.
+        weaponPlayer.OnStaminaChange -= ChangeStamina;
+    }
+
     public void ChangeHealth(int healthPlayer)
     {
         uiHealth.ChangeHealth(healthPlayer);

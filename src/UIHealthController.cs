@@ -51,8 +51,9 @@ public class UIHealthController : MonoBehaviour
     IEnumerator WaitForChangeHealth(float currentHealth)
     {
         // currentHealth is a float here, so the ratio is not integer division (30/120 would be 0).
-        // The loop runs only while the bar is longer than the target.
-        while (tranform.localScale.x > (currentHealth / maxHealth) + 0.01f)
+        // The loop runs only while the bar is longer than the target; a mirrored bar's length is
+        // its absolute scale.
+        while (Mathf.Abs(tranform.localScale.x) > (currentHealth / maxHealth) + 0.01f)
         {
             tranform.localScale = Vector3.MoveTowards(tranform.localScale, new Vector3
                 (currentHealth / maxHealth * Mathf.Sign(tranform.localScale.x), tranform.localScale.y, tranform.localScale.z), Time.deltaTime * speed);

@@ -154,9 +154,7 @@ public class UIInformationCharacter : MonoBehaviour
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStregth + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 int apUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.strength.attackPower, numberUpgrade);
-                // The bar maximum is truncated to int, so a fractional maximum such as a regen
-                // rate below 1 becomes 0.
-                targetDisplayUI.InitialDisplayValue(currentAbilities.strength.attackPower, apUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.strength.attackPower, apUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.Speed:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStregth + 1;
@@ -164,39 +162,39 @@ public class UIInformationCharacter : MonoBehaviour
                 // Attack speed is shown inverted, as 1 / value, so a value of 0.5 displays as 2; a
                 // zero value gives infinity.
                 float speedUpgraded = 1 / RPGSys.GetSpeedAbiltiesUpgrade(characterAbilityConfig.strength.attackSpeed, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(1/currentAbilities.strength.attackSpeed, speedUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 2);
+                targetDisplayUI.InitialDisplayValue(1/currentAbilities.strength.attackSpeed, speedUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 2);
                 break;
             case TypeDisplay.Hp:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeVitality + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 int hpUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.vitality.healthPoints, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthPoints, hpUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthPoints, hpUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.RegainHp:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeVitality + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 float regainHpUpgraded = RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.vitality.healthRegain, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthRegain, regainHpUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], "HP/s", 2);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.vitality.healthRegain, regainHpUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], "HP/s", 2);
                 break;
             case TypeDisplay.Stamina:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStamina + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 int stUpgraded = (int)RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.stamina.staminaPoints, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaPoints, stUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaPoints, stUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 0);
                 break;
             case TypeDisplay.RegainStamina:
                 numberUpgrade = currentCharacterSelected.NumberUpgradeStamina + 1;
                 numberUpgrade = Mathf.Clamp(numberUpgrade, 0, limitedUpgradeTime - 1);
                 float regainStUpgraded = RPGSys.GetValueAbiltiesUpgrade(characterAbilityConfig.stamina.staminaRegain, numberUpgrade);
-                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaRegain, regainStUpgraded, (int)dictionaryControlAbiltiesUI[targetDisplayUI], "ST/s", 2);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.staminaRegain, regainStUpgraded, dictionaryControlAbiltiesUI[targetDisplayUI], "ST/s", 2);
                 break;
             case TypeDisplay.Range:
                 // Range and Cost pass the same value as current and upgraded because nothing
                 // upgrades them.
-                targetDisplayUI.InitialDisplayValue(currentAbilities.rangeAttack, currentAbilities.rangeAttack, (int)dictionaryControlAbiltiesUI[targetDisplayUI],string.Empty, 2);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.rangeAttack, currentAbilities.rangeAttack, dictionaryControlAbiltiesUI[targetDisplayUI],string.Empty, 2);
                 break;
             case TypeDisplay.Cost:
-                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.cost, currentAbilities.stamina.cost, (int)dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 2);
+                targetDisplayUI.InitialDisplayValue(currentAbilities.stamina.cost, currentAbilities.stamina.cost, dictionaryControlAbiltiesUI[targetDisplayUI], string.Empty, 2);
                 break;
             default:
                 break;

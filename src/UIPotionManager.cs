@@ -19,6 +19,16 @@ public class UIPotionManager : MonoBehaviour
     private void Awake()
     {
         abilitiesController = FindObjectOfType<AbilityCharacterController>();
+        // Stored so OnDisable removes the same delegates.
+        OnReceiveEventAddHpPotionRef = (sender, param) => UpdateUIHpPotion((int)param);
+        OnReceiveEventAddStPotionRef = (sender, param) => UpdateUIStPotion((int)param);
+    }
+
+    // Registered on every enable, as OnDisable removes them.
+    private void OnEnable()
+    {
+        this.RegisterListener(EventID.HPPOTION_ADD, OnReceiveEventAddHpPotionRef);
+        this.RegisterListener(EventID.STPOTION_ADD, OnReceiveEventAddStPotionRef);
     }
 
     void Start()
@@ -27,12 +37,6 @@ public class UIPotionManager : MonoBehaviour
         healthPlayer = GameManager.Instance.Player.GetComponent<HealthCharacter>();
         weaponPlayer = GameManager.Instance.Player.GetComponentInChildren<WeaponController>();
         playerController = GameManager.Instance.Player.GetComponent<CharacterController>();
-
-        // Stored so OnDisable removes the same delegates.
-        OnReceiveEventAddHpPotionRef = (sender, param) => UpdateUIHpPotion((int)param);
-        OnReceiveEventAddStPotionRef = (sender, param) => UpdateUIStPotion((int)param);
-        this.RegisterListener(EventID.HPPOTION_ADD, OnReceiveEventAddHpPotionRef);
-        this.RegisterListener(EventID.STPOTION_ADD, OnReceiveEventAddStPotionRef);
 
         // Only the shown count is capped: 7 stored potions display as 3, while GameManager keeps
         // 7.

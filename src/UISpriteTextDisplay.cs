@@ -42,9 +42,8 @@ public class UISpriteTextDisplay : MonoBehaviour {
         {
             Initial();
         }
-        // Negatives show as 0. The upper bound is limitedNumber - 1, so three slots show at most
-        // 998.
-        number = Mathf.Clamp(number, 0, limitedNumber - 1);
+        // Negatives show as 0. The upper bound is limitedNumber, so three slots show at most 999.
+        number = Mathf.Clamp(number, 0, limitedNumber);
 		cachedString.Append(number.ToString());
 		
         // Leading unused slots are hidden in Default mode and show 0 in ShowAll. For example, 42

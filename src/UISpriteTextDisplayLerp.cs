@@ -40,7 +40,7 @@ public class UISpriteTextDisplayLerp : MonoBehaviour {
 
 	IEnumerator CoroutineLerpToNewValue(int targetValue)
 	{
-		int _displayIntValue = 0;
+		int _displayIntValue = Mathf.RoundToInt(currentValue);
 		// The step scales with the starting distance, so any change takes about 1/speed seconds.
 		// For example, 0 to 500 at speed 2 takes 0.5 s.
 		float _distance = Mathf.Abs(targetValue - currentValue);

@@ -94,7 +94,7 @@ public class VMaxNativeAdComponent : MonoBehaviour
 		this.adref = adref;
 		Debug.Log ("***" + adref);
 		iconImageSprite = iconButton.image;
-		if (originalImageSprite != null) {
+		if (originalImageSprite == null) {
 			originalImageSprite = iconButton.image.sprite;
 		}
 		this.responseParser = responseParser;
@@ -178,9 +178,10 @@ public class VMaxNativeAdComponent : MonoBehaviour
 
 	public void OnDownLoadComplete(Sprite sprite)
 	{
-		// A failed download removes the click listeners and raises the failure event, and it
-		// leaves ImageCount unchanged.
+		// A failed download is no longer pending: it removes the click listeners and raises the
+		// failure event.
 		if (sprite == null) {
+			ImageCount = ImageCount - 1;
 			iconButton.onClick.RemoveAllListeners ();
 			AdViewDidFailedToCacheAd(this,EventArgs.Empty);
 		} else if((ImageCount=ImageCount-1) == 0){

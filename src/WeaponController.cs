@@ -194,7 +194,7 @@ public class WeaponController : MonoBehaviour
         // frame, so listeners fire roughly every sixth frame.
         if (currentStamina < maxStamina)
         {
-            currentStamina += Time.deltaTime*recoverSpeedStamina;
+            currentStamina = Mathf.Clamp(currentStamina + Time.deltaTime*recoverSpeedStamina, 0, maxStamina);
             CurrentStamina = Mathf.Clamp((int)currentStamina, 0, maxStamina);
         }
     }

@@ -167,6 +167,30 @@ namespace Tests
             Assert.Equal(new[] { 28, 31, 34 }, hits);
         }
 
+        /// <summary>Hikari's third scythe swing also sweeps behind her: with nothing there, its hit ahead is still no miss.</summary>
+        [Fact]
+        public void TheScythesThirdSwingThatHitsAheadIsNoMiss()
+        {
+            CharacterManagers.Instance.listCharaters[(int)CharacterName.Hikari].UnlockCharacter();
+            PlayerPrefs.SetInt("LastCharacterPlay", (int)CharacterName.Hikari);
+            EnterGameplay(2);
+            int misses = 0;
+            GameManager.Instance.RegisterListener(EventID.RESET_COMBO, (sender, param) => misses++);
+            string side = null;
+            Assert.True(Until(() => (side = SideWith(z => true)) != null, 20f));
+            HealthController health = InReach(side).GetComponent<HealthController>();
+            health.MaxHealth = 1000;
+            health.CurrentHealth = 1000;
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Null(InReach(side == "LEFT" ? "RIGHT" : "LEFT"));
+                int before = health.CurrentHealth;
+                Run("tap " + side, "wait 0.75");
+                Assert.True(health.CurrentHealth < before);
+            }
+            Assert.Equal(0, misses);
+        }
+
         // ---- issue 6: the enemy side's rules ----
 
         /// <summary>Charlotte's pistol (attack 20) on a Normal zombie (armor 2, 33 health at turn 1): 18 a hit, dead at the second.</summary>

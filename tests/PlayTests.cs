@@ -460,6 +460,7 @@ namespace Tests
             Run("tap ReviveVideo", "wait 0.1");
             Assert.Contains("VMAX: showing rewarded video", Output.ToString());
             Assert.False(GameManager.Instance.isPlayerDie);
+            Assert.Equal(0, (int)(Player.GetComponent<CharacterController>().StatusCharacter & CharacterState.Die));
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal(120, Health.CurrentHealth);
             Hit(50);

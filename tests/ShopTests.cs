@@ -17,6 +17,7 @@ namespace Tests
         {
             Assert.Contains("Button Play", Screen());
             Assert.Contains("Button Upgrade", Screen());
+            Assert.Contains("Bar RegainHpBar: 0.28", Screen());   // Charlotte's 1 HP/s of the highest, Kito's 3.6 at the last upgrade
             Run("drag Carousel -30", "wait 1");
             string screen = Screen();
             Assert.Equal(CharacterName.Alisa, Selected.config.nameCharacter);

@@ -16,7 +16,7 @@ namespace Dralaza
 			}
 		}
 
-		bool isPlaying;
+		bool isPlaying = true;
 
 		float reserveTime;
 

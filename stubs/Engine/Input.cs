@@ -26,18 +26,11 @@ namespace UnityEngine
         internal static void EndFrame() => down.Clear();
     }
 
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
     /// <summary>A fixed 1280×720 landscape screen.</summary>
     public static class Screen
     {
         public static int width => 1280;
         public static int height => 720;
-        public static Resolution currentResolution => new Resolution { width = width, height = height };
     }
 
     public class GUIStyle { }
