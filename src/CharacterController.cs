@@ -212,9 +212,7 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         weaponController.ResetStamina();
         healthController.ResetHealth();
         effectLevelUp.SetActive(true);
-        if (ienumShieldEffect != null) StopCoroutine(ienumShieldEffect);
-        ienumShieldEffect = WaitForActiveShieldEffect();
-        StartCoroutine(ienumShieldEffect);
+        CharacterActiveShield();
     }
     public void CharacterActiveSkill(SkillSupportBonus skillBonus)
     {
@@ -379,9 +377,7 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         effectActiveSkill.SetActive(true);
         yield return new WaitForSeconds(0.3f);
         anim.SetTrigger("Awaken01");
-        if (ienumShieldEffect != null) StopCoroutine(ienumShieldEffect);
-        ienumShieldEffect = WaitForActiveShieldEffect();
-        StartCoroutine(ienumShieldEffect);
+        CharacterActiveShield();
     }
     private IEnumerator MovingProcess()
     {
@@ -451,6 +447,15 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         effectShied.SetActive(true);
         yield return new WaitForSeconds(3.2f);
         healthController.isProtected = false;
+    }
+    /// <summary>
+    /// A new shield replaces one still running, so the older one cannot end protection early.
+    /// </summary>
+    private void CharacterActiveShield()
+    {
+        if (ienumShieldEffect != null) StopCoroutine(ienumShieldEffect);
+        ienumShieldEffect = WaitForActiveShieldEffect();
+        StartCoroutine(ienumShieldEffect);
     }
     /// <summary>
     /// A new poison restarts the full 10 second timer rather than stacking.

@@ -49,6 +49,14 @@ namespace Tests
 
         static string PickUpText() => GameObject.Find("PickUpText").GetComponent<UnityEngine.UI.Text>().text;
 
+        /// <summary>Unlocks the character, makes it the last one played, then enters gameplay with it.</summary>
+        void EnterGameplayAs(CharacterName name, int seed = 1)
+        {
+            CharacterManagers.Instance.listCharaters[(int)name].UnlockCharacter();
+            PlayerPrefs.SetInt("LastCharacterPlay", (int)name);
+            EnterGameplay(seed);
+        }
+
         void ListenForDeaths() => GameManager.Instance.RegisterListener(EventID.ZOMBIE_DEAD, (sender, param) => deaths.Add((DataZombieDead)param));
 
         /// <summary>Runs frames a tenth of a second at a time until done holds; false if it did not within the time.</summary>
@@ -135,9 +143,7 @@ namespace Tests
         [InlineData(CharacterName.Elise, typeof(ArcherController))]
         public void EachWeaponKillsThroughTheAttackButtons(CharacterName name, Type weapon)
         {
-            CharacterManagers.Instance.listCharaters[(int)name].UnlockCharacter();
-            PlayerPrefs.SetInt("LastCharacterPlay", (int)name);
-            EnterGameplay();
+            EnterGameplayAs(name);
             ListenForDeaths();
             Assert.Equal(name, CharacterManagers.Instance.CharacterSelected.config.nameCharacter);
             Assert.Equal(weapon, Weapon.GetType());
@@ -149,9 +155,7 @@ namespace Tests
         [Fact]
         public void SwingsAtTheAttackIntervalClimbTheMeleeCombo()
         {
-            CharacterManagers.Instance.listCharaters[(int)CharacterName.Kito].UnlockCharacter();
-            PlayerPrefs.SetInt("LastCharacterPlay", (int)CharacterName.Kito);
-            EnterGameplay();
+            EnterGameplayAs(CharacterName.Kito);
             string side = null;
             Assert.True(Until(() => (side = SideWith(z => z.zombieData.typeZombie == ZombieData.ZombieType.NormalZombie)) != null, 20f));
             HealthController health = InReach(side).GetComponent<HealthController>();
@@ -171,9 +175,7 @@ namespace Tests
         [Fact]
         public void TheScythesThirdSwingThatHitsAheadIsNoMiss()
         {
-            CharacterManagers.Instance.listCharaters[(int)CharacterName.Hikari].UnlockCharacter();
-            PlayerPrefs.SetInt("LastCharacterPlay", (int)CharacterName.Hikari);
-            EnterGameplay(2);
+            EnterGameplayAs(CharacterName.Hikari, 2);
             int misses = 0;
             GameManager.Instance.RegisterListener(EventID.RESET_COMBO, (sender, param) => misses++);
             string side = null;
@@ -215,9 +217,7 @@ namespace Tests
         [Fact]
         public void TheArchersFireHitBurnsOnUntilTheZombieDies()
         {
-            CharacterManagers.Instance.listCharaters[(int)CharacterName.Elise].UnlockCharacter();
-            PlayerPrefs.SetInt("LastCharacterPlay", (int)CharacterName.Elise);
-            EnterGameplay();
+            EnterGameplayAs(CharacterName.Elise);
             ListenForDeaths();
             ((ArcherController)Weapon).percentageIngmoreDamage = 100f;
             string side = null;
