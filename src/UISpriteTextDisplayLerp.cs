@@ -41,6 +41,8 @@ public class UISpriteTextDisplayLerp : MonoBehaviour {
 	IEnumerator CoroutineLerpToNewValue(int targetValue)
 	{
 		int _displayIntValue = Mathf.RoundToInt(currentValue);
+		// Draws the start, so after re-enabling the old digits give way to 0 even when the target is 0.
+		uiTextDisplay.DisplayNumber(_displayIntValue);
 		// The step scales with the starting distance, so any change takes about 1/speed seconds.
 		// For example, 0 to 500 at speed 2 takes 0.5 s.
 		float _distance = Mathf.Abs(targetValue - currentValue);
