@@ -8,12 +8,10 @@ using UnityEngine;
 public class SmartScore : MonoBehaviour
 {
     private int total;
-    private UISpriteTextDisplay display;
     private UISpriteTextDisplayLerp displayLerp;
 
     void Awake()
     {
-        display = GetComponent<UISpriteTextDisplay>();
         displayLerp = GetComponent<UISpriteTextDisplayLerp>();
     }
 
@@ -23,7 +21,6 @@ public class SmartScore : MonoBehaviour
     public void Inital(int value)
     {
         total = value;
-        display.DisplayNumber(0);
         displayLerp.SetValue(total);
     }
 
