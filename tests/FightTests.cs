@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 namespace Tests
 {
     /// <summary>
-    /// Scn_Gameplay's fight (job 12), drops (13), waves and maps (14) and pumpkin (19), and the enemy-side rules of issue 6:
+    /// Scn_Gameplay's fight, drops, waves and maps and pumpkin, and the enemy side's rules:
     /// hits net of armor, one ZOMBIE_DEAD a death, the player hurt but not while protected, the combo ended by a miss.
     /// </summary>
     public class FightTests : GameplayTest
@@ -89,7 +89,7 @@ namespace Tests
             return done();
         }
 
-        // ---- job 12: fight a turn ----
+        // ---- Fight a turn ----
 
         /// <summary>
         /// Charlotte: an attack costs 5 stamina, the next one waits 0.5 s. Zombies come from both ground edges and the air, some
@@ -193,7 +193,7 @@ namespace Tests
             Assert.Equal(0, misses);
         }
 
-        // ---- issue 6: the enemy side's rules ----
+        // ---- The enemy side's rules ----
 
         /// <summary>Charlotte's pistol (attack 20) on a Normal zombie (armor 2, 33 health at turn 1): 18 a hit, dead at the second.</summary>
         [Fact]
@@ -277,7 +277,7 @@ namespace Tests
             Assert.Equal(1, combo.MaxCombo);
         }
 
-        // ---- job 13: drops ----
+        // ---- Drops ----
 
         /// <summary>Each reward posts its event on arrival; the sender is then at its HUD bar. Gems are saved, potions counted.</summary>
         [Fact]
@@ -319,7 +319,7 @@ namespace Tests
             Assert.Contains("Text StPotionCount: " + (stPotions + added[EventID.STPOTION_ADD]), screen);
         }
 
-        // ---- job 14: waves and maps ----
+        // ---- Waves and maps ----
 
         /// <summary>
         /// Map01: turns 1 and 2 make wave 1, turn 3 is the boss turn; Map02 follows with its background. Zombies die as a weapon
@@ -384,7 +384,7 @@ namespace Tests
             Assert.True(Until(() => Waves.CurrentTurn == 2, 1f));
         }
 
-        // ---- job 19: pumpkin ----
+        // ---- Pumpkin ----
 
         /// <summary>Seed 1's turn-1 pumpkin carries gems: 3 to 5 times the wave.</summary>
         [Fact]

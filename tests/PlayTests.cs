@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Scn_Gameplay's jobs 15 to 18 and 20 to 23: level up, support skills, coin upgrades, potions, pause and speed,
+    /// Scn_Gameplay's level up, support skills, coin upgrades, potions, pause and speed,
     /// tutorial, death and revive, game over; Charlotte (pistol, 120 health, 60 stamina) plays.
     /// </summary>
     public class PlayTests : GameplayTest
@@ -68,7 +68,7 @@ namespace Tests
         static void Hit(int damage) =>
             Player.GetComponent<ITakeDamageCharacter>().GetHurt(damage, Player.transform.position + Vector3.right, TypeDamageZombie.Normal);
 
-        // ---- 15 Level up ----
+        // ---- Level up ----
 
         [Fact]
         public void KillsFillTheExpBarAndALevelPausesOnThreeCardsOneTapAppliesAndResumes()
@@ -107,7 +107,7 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
         }
 
-        // ---- 16 Support skills ----
+        // ---- Support skills ----
 
         [Fact]
         public void ASupportCardFillsASlotWhoseTapBoostsAttackThenCoolsDown()
@@ -213,7 +213,7 @@ namespace Tests
             Assert.True(Weapon.damage > damage);
         }
 
-        // ---- 17 Coin upgrades ----
+        // ---- Coin upgrades ----
 
         /// <summary>Prices: attack 12, health 10, stamina 8; the first purchase gives attack +10, health +50, stamina +20.</summary>
         [Fact]
@@ -262,7 +262,7 @@ namespace Tests
             Assert.Contains("Button UpgradeStamina (disabled)", Lines());
         }
 
-        // ---- 18 Potions in play ----
+        // ---- Potions in play ----
 
         /// <summary>Charlotte starts with two of each potion; none is spent at full stamina, each restores 50% of the maximum.</summary>
         [Fact]
@@ -313,7 +313,7 @@ namespace Tests
             Assert.Contains("Button HpPotion (disabled)", Lines());
         }
 
-        // ---- 20 Pause, speed, home ----
+        // ---- Pause, speed, home ----
 
         [Fact]
         public void PauseStopsTimeResumeKeepsTheSpeedAndHomeGoesToTheShopAtNormalSpeed()
@@ -343,7 +343,7 @@ namespace Tests
             Assert.Equal(GameManager.TypeSpeedGame.x1, GameManager.Instance.CurrentSpeedGame);
         }
 
-        // ---- 21 Tutorial ----
+        // ---- Tutorial ----
 
         /// <summary>Shows this tutorial step, paused, and taps Next.</summary>
         void TutorialStep(string text)
@@ -437,7 +437,7 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
         }
 
-        // ---- 22 Death and revive ----
+        // ---- Death and revive ----
 
         /// <summary>Dies at once (a zombie's hit of 1000) and waits for the revive offer.</summary>
         void Die()
@@ -501,7 +501,7 @@ namespace Tests
             Assert.Contains("Button Revive", Lines());
         }
 
-        // ---- 23 Game over ----
+        // ---- Game over ----
 
         /// <summary>
         /// Left alone for 10 s the revive offer gives way to the records; this first run beats the empty records, which are

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Scn_Shop's jobs (6 to 11) and their progress after a restart (24); the game starts with 150 gems, Charlotte unlocked.</summary>
+    /// <summary>Scn_Shop's parts and their progress after a restart; the game starts with 150 gems, Charlotte unlocked.</summary>
     public class ShopTests : GameTest
     {
         public ShopTests() => Run("tap Start", "wait 1");
@@ -132,7 +132,7 @@ namespace Tests
             Assert.Contains("Text Tip:", Screen());
         }
 
-        /// <summary>Job 24: a setting switched off, a character bought and upgraded, a potion bought, then played.</summary>
+        /// <summary>A setting switched off, a character bought and upgraded, a potion bought, then played.</summary>
         [Fact]
         public void ProgressIsKeptAfterARestart()
         {
