@@ -65,8 +65,7 @@ public class CharacterShopAnimator : MonoBehaviour
     {
         while (true)
         {
-            float temp = Random.Range(minTime, maxTime);
-            yield return new WaitForSeconds(temp);
+            yield return new WaitForSeconds(Random.Range(minTime, maxTime));
             anim.SetTrigger("Attack");
         }
     }

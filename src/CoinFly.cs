@@ -26,7 +26,7 @@ public class CoinFly : MonoBehaviour
         {
             if (allTargetGui[i].typeGui == typeGUI)
             {
-                targetPosition = (Vector3)allTargetGui[i].WorldPosition;
+                targetPosition = allTargetGui[i].WorldPosition;
                 break;
             }
         }

@@ -272,8 +272,7 @@ public class GameWaveController : MonoBehaviour
         // Only ground spawns can be boosted.
         if (typeSpawn != TypeSpawn.Air)
         {
-            float temp = Random.Range(0f, 100f);
-            if (temp < CurrentTurnConfig.probabilityBoostZombie)
+            if (Random.Range(0f, 100f) < CurrentTurnConfig.probabilityBoostZombie)
             {
                 zombie.InitialZombie(currentTurn, true);
             }

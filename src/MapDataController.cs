@@ -16,8 +16,7 @@ public class MapDataController : MonoBehaviour
     {
         // Index is zero-based and file names are one-based with two digits: 0 gives "Map/Map01",
         // 11 gives "Map/Map12". Null if missing.
-        var mapRoot = Resources.Load(resourcePath + (index + 1).ToString("00")) as MapConfig;
-        return mapRoot;
+        return Resources.Load(resourcePath + (index + 1).ToString("00")) as MapConfig;
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class ObjectsElementParrallax
 	{
 		GameObject go;
 		if (inactives.Count == 0) {
-			go = GameObject.Instantiate (prefabObj) as GameObject;
+			go = GameObject.Instantiate (prefabObj);
 			go.name = prefabObj.name;
 			// Lets the controller find the pool a piece must be returned to.
 			go.AddComponent<ObjectElementIdentify> ().element = this;

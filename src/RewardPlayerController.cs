@@ -92,7 +92,7 @@ public class RewardPlayerController : MonoBehaviour
             exp = value;
             // Passes the remaining fraction of the bar, e.g. 30 of 120 exp gives 0.75;
             // expNextLevel must be set before the first assignment or this divides by zero.
-            uiGameplay.ChangeExpPanel(1f - (float)exp / (float)expNextLevel);
+            uiGameplay.ChangeExpPanel(1f - (float)exp / expNextLevel);
 
             // Only one level is gained per assignment even if the surplus covers more; the next
             // gain re-checks. No level-up happens while the player is dead.
@@ -393,7 +393,7 @@ public class RewardPlayerController : MonoBehaviour
         int value = 0;
 
         // Base value rises by one every five levels, e.g. level 12 gives 3.
-        value = ((int)(dataDead.level/ 5)) + 1;
+        value = (dataDead.level/ 5) + 1;
         switch (dataDead.data.typeZombie)
         {
             case ZombieData.ZombieType.WeakZombie:

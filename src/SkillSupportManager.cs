@@ -153,15 +153,15 @@ public class SkillSupportManager : MonoBehaviour
 		Vector3 _playerPos = GameManager.Instance.Player.transform.position;
 		float _bonusValue = 5f;
 		// Rocket damage is attackPower × 5, so 20 attack gives 100 per rocket.
-		int _rocketDamage = (int)((float)abilitiesController.GetAbilities.strength.attackPower * _bonusValue);
+		int _rocketDamage = (int)(abilitiesController.GetAbilities.strength.attackPower * _bonusValue);
 		yield return new WaitForSeconds(0.75f);
 		// bonusValue is the rocket count, with one rocket every 0.75s of scaled time. Targets land
 		// 1–4 units to a random side of where the player stood at activation, and rockets spawn at
 		// height 5 within ±5 units.
-		for (int i = 0; (float)i < skill.bonusValue; i++)
+		for (int i = 0; i < skill.bonusValue; i++)
 		{
-			int _isRight = ((UnityEngine.Random.Range(0, 2) != 0) ? (-1) : 1);
-			Vector3 _randomPosTarget = new Vector3(UnityEngine.Random.Range(_playerPos.x + 1f * (float)_isRight, _playerPos.x + 4f * (float)_isRight), UnityEngine.Random.Range(-0.15f, 0.15f));
+			int _direction = ((UnityEngine.Random.Range(0, 2) != 0) ? (-1) : 1);
+			Vector3 _randomPosTarget = new Vector3(UnityEngine.Random.Range(_playerPos.x + 1f * _direction, _playerPos.x + 4f * _direction), UnityEngine.Random.Range(-0.15f, 0.15f));
 			GameObject _rocket = UnityEngine.Object.Instantiate(rocketPrefabs, new Vector3(UnityEngine.Random.Range(_playerPos.x - 5f, _playerPos.x + 5f), 5f), Quaternion.identity);
 			_rocket.GetComponent<RocketAirCratf>().IntialRocketTarget(_randomPosTarget, _rocketDamage);
 			yield return new WaitForSeconds(0.75f);
@@ -186,8 +186,7 @@ public class SkillSupportManager : MonoBehaviour
 
 	public void DisableSkill()
 	{
-		SkillSupportGUIElement[] array = elements;
-		foreach (SkillSupportGUIElement skillButton in array)
+		foreach (SkillSupportGUIElement skillButton in elements)
 		{
 			skillButton.button.enabled = false;
 		}
@@ -195,8 +194,7 @@ public class SkillSupportManager : MonoBehaviour
 
 	public void EnableSkill()
 	{
-		SkillSupportGUIElement[] array = elements;
-		foreach (SkillSupportGUIElement skillButton in array)
+		foreach (SkillSupportGUIElement skillButton in elements)
 		{
 			skillButton.button.enabled = true;
 		}

@@ -12,9 +12,7 @@ namespace Ultimate
         /// </summary>
         public static T LoadScriptableObject<T>(string assetName) where T : ScriptableObject, new()
         {
-            var scriptableObject = (Resources.Load(assetName) as T);
-
-            return scriptableObject;
+            return Resources.Load(assetName) as T;
         }
     }
 }
