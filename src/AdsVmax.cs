@@ -18,7 +18,7 @@ public class AdsVmax : MonoBehaviour
     private const string adSpotIdInterstitial = "YOUR_INTERSTITIAL_AD_SPOT_ID";
     private const string adSpotIdReward = "YOUR_REWARD_AD_SPOT_ID";
 
-    private static AdsVmax rewardVmax;
+    private static AdsVmax adsVmax;
     public bool isReadyReward
     {
         get
@@ -30,21 +30,21 @@ public class AdsVmax : MonoBehaviour
     {
         get
         {
-            if (!rewardVmax)
+            if (!adsVmax)
             {
-                rewardVmax = FindObjectOfType(typeof(AdsVmax)) as AdsVmax;
-                if (!rewardVmax)
+                adsVmax = FindObjectOfType(typeof(AdsVmax)) as AdsVmax;
+                if (!adsVmax)
                 {
                     var obj = new GameObject();
                     obj.name = "AdsVmax";
                     obj.AddComponent<AdsVmax>();
 
-                    rewardVmax = obj.GetComponent<AdsVmax>();
+                    adsVmax = obj.GetComponent<AdsVmax>();
 
                     DontDestroyOnLoad(obj);
                 }
             }
-            return rewardVmax;
+            return adsVmax;
         }
     }
 

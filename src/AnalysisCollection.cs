@@ -43,14 +43,14 @@ public class AnalysisCollection : MonoBehaviour
     /// <summary>
     /// Values accumulate per key. For example, RegistData("kill", 1) called three times posts 3.
     /// </summary>
-    public void RegistData(string catetory, int value)
+    public void RegistData(string action, int value)
     {
-        if (!dataAnalysis.ContainsKey(catetory))
+        if (!dataAnalysis.ContainsKey(action))
         {
-            dataAnalysis.Add(catetory, value);
+            dataAnalysis.Add(action, value);
             return;
         }
-        dataAnalysis[catetory] += value;
+        dataAnalysis[action] += value;
     }
     /// <summary>
     /// This sends one post per key, all under the selected character's name as category. Totals are

@@ -63,7 +63,7 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         ienumActivePosion,
         ienumShieldEffect;
     private TypeBoost
-        isBoostAttack;
+        typeBoostAttack;
 
     public float ReduceDamage { get; set; }
     public bool IsFullHealth => (healthController.MaxHealth == healthController.CurrentHealth);
@@ -154,12 +154,12 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
             return;
         // LEFT passes 1 and RIGHT passes -1 because the hero faces left at positive scale x, as
         // CharacterMove shows by walking right with negative scale.
-        weaponController.Attack(isBoostAttack, 1);
+        weaponController.Attack(typeBoostAttack, 1);
     }
     private void FaceRightAttack() {
         if (!CanAttack)
             return;
-        weaponController.Attack(isBoostAttack, -1);
+        weaponController.Attack(typeBoostAttack, -1);
     }
     /// <summary>
     /// Protection drops the hit entirely, including any poison it carries.
@@ -409,20 +409,20 @@ public class CharacterController : MonoBehaviour, ITakeDamageCharacter
         persistentEffect.SetActive(true);
         if (persistentEffect == effectSkillBoostAttack)
         {
-            isBoostAttack |= TypeBoost.AttackBoost;
+            typeBoostAttack |= TypeBoost.AttackBoost;
         }
         else if (persistentEffect == effectSkillBoostLongRange)
         {
-            isBoostAttack |= TypeBoost.RangeBoost;
+            typeBoostAttack |= TypeBoost.RangeBoost;
         }
         yield return new WaitForSeconds(timeAlive - 1.2f);
         if (persistentEffect == effectSkillBoostAttack)
         {
-            isBoostAttack &= ~TypeBoost.AttackBoost;
+            typeBoostAttack &= ~TypeBoost.AttackBoost;
         }
         else if (persistentEffect == effectSkillBoostLongRange)
         {
-            isBoostAttack &= ~TypeBoost.RangeBoost;
+            typeBoostAttack &= ~TypeBoost.RangeBoost;
         }
         persistentEffect.SetActive(false);
     }

@@ -8,7 +8,7 @@ public class CoinBehaviours : MonoBehaviour
     public TypeGUI typeGUI;
 
     private ParticleSystem particleSys;
-    private List<ParticleCollisionEvent> pars;
+    private List<ParticleCollisionEvent> collisionEvents;
     private int coinNumber;
 
     /// <summary>
@@ -18,7 +18,7 @@ public class CoinBehaviours : MonoBehaviour
     void OnEnable()
     {
         particleSys = GetComponent<ParticleSystem>();
-        pars = new List<ParticleCollisionEvent>();
+        collisionEvents = new List<ParticleCollisionEvent>();
     }
 
     /// <summary>
@@ -31,12 +31,12 @@ public class CoinBehaviours : MonoBehaviour
 
     void OnParticleCollision(GameObject other)
     {
-        int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(particleSys, other, pars);
+        int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(particleSys, other, collisionEvents);
         // Only the first collision event is used, so each call spawns at most one coin, however
         // many particles hit.
         if (numCollisionEvents > 0)
         {
-            GameObject coin = SmartPool.Spawn(prefabCoin, pars[0].intersection, prefabCoin.transform.rotation);
+            GameObject coin = SmartPool.Spawn(prefabCoin, collisionEvents[0].intersection, prefabCoin.transform.rotation);
             CoinFly coinFly = coin.GetComponent<CoinFly>();
             coinFly.Initial(coinNumber, typeGUI);
         }

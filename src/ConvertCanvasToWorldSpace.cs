@@ -15,7 +15,7 @@ public class ConvertCanvasToWorldSpace : MonoBehaviour
         get{ return worldPosition;}
     }
 
-    private CanvasScaler canvas;
+    private CanvasScaler canvasScaler;
 
     private System.Action<Component, object>
         OnReceiveEventRecaculateCavasRefer;
@@ -24,9 +24,9 @@ public class ConvertCanvasToWorldSpace : MonoBehaviour
     {
         // Needs a CanvasScaler on the root. Matching width (0) fixes the canvas width to the
         // reference width, and the math below depends on that.
-        canvas = transform.root.GetComponent<CanvasScaler>();
-        canvas.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
-        canvas.matchWidthOrHeight = 0f;
+        canvasScaler = transform.root.GetComponent<CanvasScaler>();
+        canvasScaler.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
+        canvasScaler.matchWidthOrHeight = 0f;
     }
 
     private void OnEnable()
@@ -58,13 +58,13 @@ public class ConvertCanvasToWorldSpace : MonoBehaviour
         worldPosition = rect.anchoredPosition;
 
         Vector2 screenSize =
-            canvas.referenceResolution;
+            canvasScaler.referenceResolution;
 
         // Visible canvas height for this aspect ratio. For example, reference width 720 on a
         // 1440x2960 screen gives 720 * 2960 / 1440 = 1480.
         float screenHeightReal =
             Screen.height * screenSize.x / Screen.width;
-        screenSize = new Vector2(canvas.referenceResolution.x,
+        screenSize = new Vector2(canvasScaler.referenceResolution.x,
                         screenHeightReal);
         float worldPositionOfScreenWidth = 0;
         // Only anchors of exactly 0, 0.5 or 1 are handled. Any other anchor leaves the coordinate

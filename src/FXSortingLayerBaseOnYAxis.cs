@@ -9,7 +9,7 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
     public TypeSorting typeSorting;
 
     private ParticleSystemRenderer[] particleRenders;
-    private int[] defaultSortingLayers;
+    private int[] defaultSortingOrders;
     private Transform followTranform;
     private float lastPosYAxist;
 
@@ -24,13 +24,13 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
     private void Awake()
     {
         particleRenders = GetComponentsInChildren<ParticleSystemRenderer>();
-        defaultSortingLayers = new int[particleRenders.Length];
+        defaultSortingOrders = new int[particleRenders.Length];
 
         for (int i = 0; i < particleRenders.Length; i++)
         {
             // The prefab's own orders are cached so each recompute starts from the same base
             // instead of accumulating.
-            defaultSortingLayers[i] = particleRenders[i].sortingOrder;
+            defaultSortingOrders[i] = particleRenders[i].sortingOrder;
         }
     }
 
@@ -45,7 +45,7 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
             case TypeSorting.OneTime:
                 for (int i = 0; i < particleRenders.Length; i++)
                 {
-                    particleRenders[i].sortingOrder = -(int)(transform.position.y * offset) + defaultSortingLayers[i];
+                    particleRenders[i].sortingOrder = -(int)(transform.position.y * offset) + defaultSortingOrders[i];
                 }
                 break;
             default:
@@ -71,17 +71,17 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
         if (particleRenders == null)
         {
             particleRenders = GetComponentsInChildren<ParticleSystemRenderer>();
-            defaultSortingLayers = new int[particleRenders.Length];
+            defaultSortingOrders = new int[particleRenders.Length];
 
             for (int i = 0; i < particleRenders.Length; i++)
             {
-                defaultSortingLayers[i] = particleRenders[i].sortingOrder;
+                defaultSortingOrders[i] = particleRenders[i].sortingOrder;
             }
         }
 
         for (int i = 0; i < particleRenders.Length; i++)
         {
-            particleRenders[i].sortingOrder = -(int)(yAxis * offset) + defaultSortingLayers[i];
+            particleRenders[i].sortingOrder = -(int)(yAxis * offset) + defaultSortingOrders[i];
         }
 
         // With a target, sorting keeps updating while the target moves.
@@ -106,7 +106,7 @@ public class FXSortingLayerBaseOnYAxis : MonoBehaviour
             {
                 for (int i = 0; i < particleRenders.Length; i++)
                 {
-                    particleRenders[i].sortingOrder = -(int)(followTranform.position.y * offset) + defaultSortingLayers[i];
+                    particleRenders[i].sortingOrder = -(int)(followTranform.position.y * offset) + defaultSortingOrders[i];
                 }
             }
             lastPosYAxist = transform.position.y;

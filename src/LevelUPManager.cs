@@ -348,19 +348,19 @@ public class LevelUpManager : MonoBehaviour
 										select _ele).ToArray();
 		for (int i = 0; i < _sortedSkillCached.Length; i++)
 		{
-			int _maxExperience = 0;
+			int _forceThreshold = 0;
 			if (_sortedSkillCached[i].skill.GetType() == typeof(SkillBonusAbilities))
 			{
-				_maxExperience = const_maxAppearAbilities + const_initialAppear;
+				_forceThreshold = const_maxAppearAbilities + const_initialAppear;
 			}
 			else
 			{
-				_maxExperience = const_maxAppearSkill + const_initialAppear;
+				_forceThreshold = const_maxAppearSkill + const_initialAppear;
 			}
 			// A counter at its threshold forces the skill in, highest counter first, until
 			// const_maxNumberTake slots are filled. Only one support skill can be forced, and
 			// forcing one removes every other support skill from the random pool.
-			if (_sortedSkillCached[i].priority >= _maxExperience && _currentIndex < const_maxNumberTake)
+			if (_sortedSkillCached[i].priority >= _forceThreshold && _currentIndex < const_maxNumberTake)
 			{
 				if (_sortedSkillCached[i].skill.GetType() == typeof(SkillSupportBonus) && !_supportSkillInBroadCast)
 				{

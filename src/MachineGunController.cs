@@ -14,31 +14,31 @@ public class MachineGunController : WeaponController
     public int numberChain = 3;
     public float speedChain = 0.03f;
 
-    protected override void AttackProcess(TypeBoost typeBosstAttack)
+    protected override void AttackProcess(TypeBoost typeBoostAttack)
     {
-        base.AttackProcess(typeBosstAttack);
+        base.AttackProcess(typeBoostAttack);
         GameObject shot = SmartPool.Spawn(effectShot, transform.position, Quaternion.identity);
         shot.transform.localScale = new Vector3(Mathf.Sign(transform.root.localScale.x), 1, 1);
         // Direction is read once per attack, so turning mid-burst does not redirect the remaining
         // rays.
         float tempDirect = Mathf.Sign(transform.root.localScale.x);
-        StartCoroutine(ChainGun(typeBosstAttack, tempDirect));
+        StartCoroutine(ChainGun(typeBoostAttack, tempDirect));
     }
 
-    private IEnumerator ChainGun(TypeBoost typeBosstAttack, float _direct)
+    private IEnumerator ChainGun(TypeBoost typeBoostAttack, float _direct)
     {
         for (int i = 0; i < numberChain; i++)
         {
-            GunProcess(typeBosstAttack, _direct);
+            GunProcess(typeBoostAttack, _direct);
             yield return new WaitForSeconds(speedChain);
         }
     }
 
-    private void GunProcess(TypeBoost typeBosstAttack, float _direct)
+    private void GunProcess(TypeBoost typeBoostAttack, float _direct)
     {
         // Without range boost only the nearest target is hit; with it every collider on the ray is
         // hit. Range boost does not lengthen rangeAttack here.
-        if (((typeBosstAttack & TypeBoost.RangeBoost) == 0))
+        if (((typeBoostAttack & TypeBoost.RangeBoost) == 0))
         {
             RaycastHit2D hit = Physics2D.Raycast(new Vector3(characterTranform.position.x, transform.position.y + offsetRaycastY), -transform.right * _direct, rangeAttack, layerMask);
 
@@ -46,12 +46,12 @@ public class MachineGunController : WeaponController
             {
                 AudioManager.Instance.GameplaySound.PlaySoundWeaponHit(weaponHit);
                 hit.transform.GetComponent<ITakeDamageZombie>().GetHurt(damage, hit.point, TypeDamagePlayer.Normal);
-                if ((typeBosstAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hit.point, hit.transform);
                 }
                 // Never true inside this branch, because it only runs when RangeBoost is absent.
-                if (((typeBosstAttack & TypeBoost.RangeBoost)) != 0)
+                if (((typeBoostAttack & TypeBoost.RangeBoost)) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectRangeBoostGetHit, hit.point, hit.transform);
                 }
@@ -68,11 +68,11 @@ public class MachineGunController : WeaponController
             {
                 AudioManager.Instance.GameplaySound.PlaySoundWeaponHit(weaponHit);
                 hits[i].transform.GetComponent<ITakeDamageZombie>().GetHurt(damage, hits[i].point, TypeDamagePlayer.Normal);
-                if ((typeBosstAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
                 }
-                if (((typeBosstAttack & TypeBoost.RangeBoost)) != 0)
+                if (((typeBoostAttack & TypeBoost.RangeBoost)) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectRangeBoostGetHit, hits[i].point, hits[i].transform);
                 }

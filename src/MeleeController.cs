@@ -29,14 +29,14 @@ public class MeleeController : WeaponController
         base.OnEnable();
         anim.SetInteger("Combo", 0);
     }
-    protected override void AttackProcess(TypeBoost isBoostAttack)
+    protected override void AttackProcess(TypeBoost typeBoostAttack)
     {
-        base.AttackProcess(isBoostAttack);
+        base.AttackProcess(typeBoostAttack);
 
         // Kiểm tra hướng attack
         float _direct = Mathf.Sign(transform.root.localScale.x);
         float tempRange;
-        if (((isBoostAttack & TypeBoost.RangeBoost) != 0))
+        if (((typeBoostAttack & TypeBoost.RangeBoost) != 0))
         {
             tempRange = rangeAttack + rangeBonus;
             ActiveEffectBoostRangeAttack(prefEffectRangeBoost, _direct);
@@ -57,7 +57,7 @@ public class MeleeController : WeaponController
             // costs none and stamina is kept at 0 or more.
             currentStamina -= currentComboIndex;
             currentStamina = Mathf.Clamp(currentStamina, 0, float.MaxValue);
-            if ((isBoostAttack & TypeBoost.AttackBoost) != 0)
+            if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
             {
                 ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
             }

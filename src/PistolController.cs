@@ -10,26 +10,26 @@ public class PistolController : WeaponController
     public GameObject prefEffectRangeBoostGetHit;
     public float offsetRaycastY = -0.5f;
 
-    protected override void AttackProcess(TypeBoost typeBosstAttack)
+    protected override void AttackProcess(TypeBoost typeBoostAttack)
     {
-        base.AttackProcess(typeBosstAttack);
+        base.AttackProcess(typeBoostAttack);
 
         GameObject shot = SmartPool.Spawn(effectShot, transform.position, effectShot.transform.rotation);
         shot.transform.localScale = new Vector3(Mathf.Sign(transform.root.localScale.x), 1, 1);
         float _direct = Mathf.Sign(transform.root.localScale.x);
 
-        if (((typeBosstAttack & TypeBoost.RangeBoost) == 0))
+        if (((typeBoostAttack & TypeBoost.RangeBoost) == 0))
         {
             RaycastHit2D hit = Physics2D.Raycast(new Vector3(characterTranform.position.x, transform.position.y + offsetRaycastY), -transform.right * _direct, rangeAttack, layerMask);
 
             if (hit)
             {
                 GiveDamageTarget(hit);
-                if ((typeBosstAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hit.point, hit.transform);
                 }
-                if (((typeBosstAttack & TypeBoost.RangeBoost)) != 0)
+                if (((typeBoostAttack & TypeBoost.RangeBoost)) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectRangeBoostGetHit, hit.point, hit.transform);
                 }
@@ -47,11 +47,11 @@ public class PistolController : WeaponController
             for (int i = 0; i < hits.Length; i++)
             {
                 GiveDamageTarget(hits[i]);
-                if ((typeBosstAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
                 }
-                if (((typeBosstAttack & TypeBoost.RangeBoost)) != 0)
+                if (((typeBoostAttack & TypeBoost.RangeBoost)) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectRangeBoostGetHit, hits[i].point, hits[i].transform);
                 }

@@ -37,7 +37,7 @@ public class Pumpkin : MonoBehaviour
     private TypeReward intialTypeReward;
 
     //Setup Postion:
-    private bool fromLeft;
+    private bool fromRight;
     private float startPosX;
     private float endPosX;
     private float offsetRandom;
@@ -107,12 +107,11 @@ public class Pumpkin : MonoBehaviour
         }
         isActive = true;
         // With aspect 1.78 and offset 1, the two points sit 7.4 units either side of the camera.
-        // posXLeft is on the positive side.
-        var posXLeft = Camera.main.transform.position.x + 3.6f * screenProperty + offset;
-        var posXRight = Camera.main.transform.position.x - 3.6f * screenProperty - offset;
-        fromLeft = Random.Range(0, 2) > 0 ? true : false;
-        startPosX = fromLeft ? posXLeft : posXRight;
-        endPosX = fromLeft ? posXRight : posXLeft;
+        var posXRight = Camera.main.transform.position.x + 3.6f * screenProperty + offset;
+        var posXLeft = Camera.main.transform.position.x - 3.6f * screenProperty - offset;
+        fromRight = Random.Range(0, 2) > 0 ? true : false;
+        startPosX = fromRight ? posXRight : posXLeft;
+        endPosX = fromRight ? posXLeft : posXRight;
 
         // Set up move start point setting:
         transform.position = new Vector3(startPosX, maxHeight + 1f);
@@ -122,7 +121,7 @@ public class Pumpkin : MonoBehaviour
 
         // The first horizontal speed uses a fixed 0.5–2 range. The per-reward ranges apply only
         // from RandomBehaviours onward.
-        currentSpeedX = fromLeft ? -Random.Range(0.5f, 2f) : Random.Range(0.5f, 2f);
+        currentSpeedX = fromRight ? -Random.Range(0.5f, 2f) : Random.Range(0.5f, 2f);
         currentSpeedY = Random.Range(currentMinSpeedY, currentMaxSpeedY);
 
         // Animation playback follows horizontal speed.
@@ -175,7 +174,7 @@ public class Pumpkin : MonoBehaviour
         // picked right next to it.
         targetPosY = isUp ? Random.Range(transform.position.y + offsetRandom, maxHeight) : Random.Range(minHeight, transform.position.y - offsetRandom);
 
-        currentSpeedX = fromLeft ? -Random.Range(currentMinSpeedX, currentMaxSpeedX) : Random.Range(currentMinSpeedX, currentMaxSpeedX);
+        currentSpeedX = fromRight ? -Random.Range(currentMinSpeedX, currentMaxSpeedX) : Random.Range(currentMinSpeedX, currentMaxSpeedX);
         currentSpeedY = Random.Range(currentMinSpeedY, currentMaxSpeedY);
 
         anim.speed = Mathf.Abs(currentSpeedX);

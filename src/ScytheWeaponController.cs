@@ -33,9 +33,9 @@ public class ScytheWeaponController : WeaponController
     }
 
 
-    protected override void AttackProcess(TypeBoost isBoostAttack)
+    protected override void AttackProcess(TypeBoost typeBoostAttack)
     {
-        base.AttackProcess(isBoostAttack);
+        base.AttackProcess(typeBoostAttack);
 
         // +1 or -1 from the character's facing. The forward ray is cast along -transform.right
         // times this sign.
@@ -44,7 +44,7 @@ public class ScytheWeaponController : WeaponController
         float range = 0f;
 
         // Check Boost
-        if ((isBoostAttack & TypeBoost.RangeBoost) != 0)
+        if ((typeBoostAttack & TypeBoost.RangeBoost) != 0)
         {
             range = rangeAttack + rangeBonus;
             ActiveEffectBoostRangeAttack(prefEffectRangeBoost, direct);
@@ -80,7 +80,7 @@ public class ScytheWeaponController : WeaponController
             currentStamina = Mathf.Clamp(currentStamina, 0, float.MaxValue);
 
             // Spawn fx boost get hit
-            if ((isBoostAttack & TypeBoost.AttackBoost) != 0)
+            if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
             {
                 ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
             }
@@ -105,7 +105,7 @@ public class ScytheWeaponController : WeaponController
                     hits[i].point, TypeDamagePlayer.Normal);
 
                 // Spawn fx boost get hit
-                if ((isBoostAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
                 }

@@ -21,9 +21,9 @@ public class ShotGunController : WeaponController
     public float offsetRaycastY = -0.5f;
 
 
-    protected override void AttackProcess(TypeBoost typeBosstAttack)
+    protected override void AttackProcess(TypeBoost typeBoostAttack)
     {
-        base.AttackProcess(typeBosstAttack);
+        base.AttackProcess(typeBoostAttack);
 
         var effect = SmartPool.Spawn(effectShot, transform.position, Quaternion.identity);
         // The muzzle effect is flipped to face the same way as the character.
@@ -31,7 +31,7 @@ public class ShotGunController : WeaponController
 
         var direct = Mathf.Sign(transform.root.localScale.x);
         // Range boost widens the spread by rangeBonus. It does not lengthen the first ray.
-        var rangeByBoost = (typeBosstAttack & TypeBoost.RangeBoost) != 0 ? rangeSpread + rangeBonus : rangeSpread;
+        var rangeByBoost = (typeBoostAttack & TypeBoost.RangeBoost) != 0 ? rangeSpread + rangeBonus : rangeSpread;
 
         var first = Physics2D.Raycast(new Vector3(characterTranform.position.x, transform.position.y + offsetRaycastY), -transform.right * direct, rangeAttack, layerMask);
 
@@ -48,13 +48,13 @@ public class ShotGunController : WeaponController
 
 
                 // Spawn fx boost get hit
-                if ((typeBosstAttack & TypeBoost.AttackBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.AttackBoost) != 0)
                 {
                     ActiveEffectBoostAttack(prefEffectAttackBoostGetHit, hits[i].point, hits[i].transform);
                 }
 
 
-                if ((typeBosstAttack & TypeBoost.RangeBoost) != 0)
+                if ((typeBoostAttack & TypeBoost.RangeBoost) != 0)
                 {
                     ActiveEffectBoostAttack(preEffectLongRangeHit, hits[i].point, hits[i].transform);
                 }

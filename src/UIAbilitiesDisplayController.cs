@@ -13,13 +13,13 @@ public class UIAbilitiesDisplayController : MonoBehaviour
 
     public bool IsMax { get; set; }
 
-    public void InitialDisplayValue(float currentValue, float upgradeValue, float maxValue, string prefixUnit, int numberDisplay)
+    public void InitialDisplayValue(float currentValue, float upgradeValue, float maxValue, string unitSuffix, int numberDisplay)
     {
         // Both sliders are fractions of maxValue: current 30, upgrade 45 and max 60 give 0.5 and
         // 0.75.
         sliderCurrentValue.SetValue(currentValue / maxValue);
         sliderUpgradeValue.SetValue(upgradeValue / maxValue);
-        displayCurrentValue.SetValue(currentValue, prefixUnit, numberDisplay);
+        displayCurrentValue.SetValue(currentValue, unitSuffix, numberDisplay);
         this.numberDisplay = numberDisplay;
         // Kept for ShowUpgradeValue, which shows the difference (15 here) with no unit prefix and
         // hides it when zero or negative.

@@ -44,8 +44,8 @@ public class UIHealthController : MonoBehaviour
     public void ChangeHealth(int currentHealth)
     {
         // Mirrored example: 30 of 120 gives -0.25.
-        float posX = ((float)currentHealth / maxHealth) * Mathf.Sign(tranform.localScale.x);
-        tranform.localScale = new Vector3(posX, tranform.localScale.y, tranform.localScale.z);
+        float scaleX = ((float)currentHealth / maxHealth) * Mathf.Sign(tranform.localScale.x);
+        tranform.localScale = new Vector3(scaleX, tranform.localScale.y, tranform.localScale.z);
     }
 
     IEnumerator WaitForChangeHealth(float currentHealth)

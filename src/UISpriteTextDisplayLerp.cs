@@ -51,11 +51,11 @@ public class UISpriteTextDisplayLerp : MonoBehaviour {
 			currentValue = Mathf
 				.MoveTowards(currentValue,targetValue,
 			Time.deltaTime * speed* _distance);
-			int _convert = Mathf.RoundToInt(currentValue);
+			int _roundedValue = Mathf.RoundToInt(currentValue);
 			// Redraws only when the rounded value changes; rounding shows the target when the loop stops just short of it.
-			if (_convert != _displayIntValue)
+			if (_roundedValue != _displayIntValue)
 			{
-				_displayIntValue = _convert;
+				_displayIntValue = _roundedValue;
 				uiTextDisplay.DisplayNumber(_displayIntValue);
 			}
 			yield return null;

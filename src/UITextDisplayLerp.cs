@@ -27,18 +27,18 @@ public class UITextDisplayLerp : MonoBehaviour {
 		currentValue = 0;
 	}
 
-	public void SetValue(float value,string prefixUnit,int numberDisplay)
+	public void SetValue(float value,string unitSuffix,int numberDisplay)
 	{
 		if (ienumLerpToNewValue != null)
 		{
 			StopCoroutine(ienumLerpToNewValue);
 		}
         AudioManager.Instance.ShopSound.PlaySoundCoinRun();
-		ienumLerpToNewValue = CoroutineLerpToNewValue(value, prefixUnit,numberDisplay);
+		ienumLerpToNewValue = CoroutineLerpToNewValue(value, unitSuffix,numberDisplay);
 		StartCoroutine(ienumLerpToNewValue);
 	}
 
-	IEnumerator CoroutineLerpToNewValue(float targetValue, string prefixUnit,int numberDisplay)
+	IEnumerator CoroutineLerpToNewValue(float targetValue, string unitSuffix,int numberDisplay)
 	{
 		// The step scales with the starting distance, so a change takes about 1/speed seconds.
 		float _distance = Mathf.Abs(currentValue - targetValue);
@@ -50,13 +50,13 @@ public class UITextDisplayLerp : MonoBehaviour {
             // 3.14.
             float _displayValue 
                 = (int)(currentValue *  Mathf.Pow(10,numberDisplay)) / Mathf.Pow(10,numberDisplay);
-			uiTextDisplay.text = _displayValue.ToString() + " " + prefixUnit;
+			uiTextDisplay.text = _displayValue.ToString() + " " + unitSuffix;
 			yield return null;
 		}
 		// The loop stops within 0.02 of the target, so the final value is snapped and shown once
 		// more.
 		currentValue = targetValue;
 	    currentValue = (int)(currentValue *  Mathf.Pow(10,numberDisplay)) / Mathf.Pow(10,numberDisplay);	
-		uiTextDisplay.text = currentValue.ToString() + " " + prefixUnit;
+		uiTextDisplay.text = currentValue.ToString() + " " + unitSuffix;
 	}
 }

@@ -5,13 +5,13 @@ using UnityEngine.UI;
 public class UITextNumber : MonoBehaviour {
 
     public Sprite[] spriteNumber;
-    private Image firstText;
-    private Image secondText;
+    private Image firstDigit;
+    private Image secondDigit;
 
     void Awake()
     {
-        firstText = transform.GetChild(0).GetComponent<Image>();
-        secondText = transform.GetChild(1).GetComponent<Image>();
+        firstDigit = transform.GetChild(0).GetComponent<Image>();
+        secondDigit = transform.GetChild(1).GetComponent<Image>();
     }
 
     /// <summary>
@@ -22,16 +22,16 @@ public class UITextNumber : MonoBehaviour {
     {
         number = Mathf.Clamp(number, 1, 99);
         int _numeric = (int)char.GetNumericValue(number.ToString()[0]);
-        firstText.sprite = spriteNumber[_numeric];
+        firstDigit.sprite = spriteNumber[_numeric];
         if (number.ToString().Length > 1)
         {
-            secondText.gameObject.SetActive(true);
+            secondDigit.gameObject.SetActive(true);
             _numeric = (int)char.GetNumericValue(number.ToString()[1]);
-            secondText.sprite = spriteNumber[_numeric];
+            secondDigit.sprite = spriteNumber[_numeric];
         }
         else
         {
-            secondText.gameObject.SetActive(false);
+            secondDigit.gameObject.SetActive(false);
         }
     }
 }

@@ -12,10 +12,10 @@ public class UITipShowController : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        string _productDetails = "<size=40> <color=red> Tip : </color></size> ";
-        _productDetails += "<i>" 
+        string _tipText = "<size=40> <color=red> Tip : </color></size> ";
+        _tipText += "<i>" 
             + tipData.tips[Random.Range(0, tipData.tips.Length)]
             + "</i>";
-        text.text = _productDetails;
+        text.text = _tipText;
     }
 }

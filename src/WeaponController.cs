@@ -70,7 +70,7 @@ public class WeaponController : MonoBehaviour
     /// </summary>
     private readonly int const_maxHit = 20;
 
-    private float timer = 0;
+    private float lastAttackTime = 0;
 
     /// <summary>
     /// Require stamina to attack
@@ -96,23 +96,23 @@ public class WeaponController : MonoBehaviour
         currentStamina = (int)currentStamina;
     }
 
-    public void Attack(TypeBoost isBoostAttack, float directAttack)
+    public void Attack(TypeBoost typeBoostAttack, float directAttack)
     {
         // Example: attackSpeed 0.4 and last attack at 10.0 allows the next one after 10.4. Stamina
         // must also cover costStamina.
-        if (timer + attackSpeed < Time.time && currentStamina >= costStamina)
+        if (lastAttackTime + attackSpeed < Time.time && currentStamina >= costStamina)
         {
             // Stamina is spent before AttackProcess, so subclasses see the reduced value.
             currentStamina -= costStamina;
             
-            timer = Time.time;
+            lastAttackTime = Time.time;
 
             // Listeners get the direction before the subclass casts its rays.
             OnStateAttack?.Invoke(directAttack);
 
             AudioManager.Instance.GameplaySound.PlaySoundWeapon(weaponSound);
 
-            AttackProcess(isBoostAttack);
+            AttackProcess(typeBoostAttack);
         }
     }
 
@@ -140,7 +140,7 @@ public class WeaponController : MonoBehaviour
         }
     }
 
-    protected virtual void AttackProcess(TypeBoost isBoostAttack)
+    protected virtual void AttackProcess(TypeBoost typeBoostAttack)
     {
     }
 

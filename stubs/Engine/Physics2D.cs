@@ -59,8 +59,8 @@ namespace UnityEngine
 
         internal bool Overlaps(Collider2D other)
         {
-            Bounds x = bounds, y = other.bounds;
-            return x.min.x <= y.max.x && x.max.x >= y.min.x && x.min.y <= y.max.y && x.max.y >= y.min.y;
+            Bounds mine = bounds, theirs = other.bounds;
+            return mine.min.x <= theirs.max.x && mine.max.x >= theirs.min.x && mine.min.y <= theirs.max.y && mine.max.y >= theirs.min.y;
         }
     }
 

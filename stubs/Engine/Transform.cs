@@ -37,7 +37,7 @@ namespace UnityEngine
             if (p == parentField) return;
             Vector3 pos = position;
             Quaternion rot = rotation;
-            bool was = gameObject.activeInHierarchy;
+            bool wasActive = gameObject.activeInHierarchy;
             parentField?.children.Remove(this);
             parentField = p;
             p?.children.Add(this);
@@ -46,7 +46,7 @@ namespace UnityEngine
                 position = pos;
                 rotation = rot;
             }
-            World.Reparented(gameObject, was);
+            World.Reparented(gameObject, wasActive);
         }
 
         public Vector3 position

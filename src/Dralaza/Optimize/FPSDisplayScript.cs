@@ -3,24 +3,24 @@ using UnityEngine;
 namespace Dralaza.Optimize{
 	public class FPSDisplayScript : MonoBehaviour {
 
-		float timeA;
+		float windowStartTime;
 		public int fps;
 		public int lastFPS;
 		public GUIStyle textStyle;
 
 		// Use this for initialization
 		void Start () {
-			timeA = Time.unscaledTime;
+			windowStartTime = Time.unscaledTime;
 			DontDestroyOnLoad (this);
 		}
 		void Update () {
-			if (Time.unscaledTime - timeA <= 1) {		
+			if (Time.unscaledTime - windowStartTime <= 1) {		
 				fps++;
 			} else {
 				// Adds one for the frame that crossed the one-second window: 59 frames counted
 				// inside the second shows 60.
 				lastFPS = fps + 1;
-				timeA = Time.unscaledTime;
+				windowStartTime = Time.unscaledTime;
 				fps = 0;
 			}
 		}
